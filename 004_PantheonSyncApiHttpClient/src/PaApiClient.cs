@@ -1,0 +1,860 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
+using System.Net.Http;
+using System.Threading.Tasks;
+using Newtonsoft.Json;
+using PantheonApi.Common;
+using PantheonApi.Contracts;
+using PantheonApi.Contracts.DataContracts;
+using PantheonApi.Contracts.DataContracts.ApiContracts;
+using PantheonApi.Contracts.DataContracts.Pantheon;
+using PantheonSync.Common.Configuration;
+using PantheonSync.Common.Enumerations;
+
+namespace PantheonSync.ApiHttpClient
+{
+    /// <summary>
+    /// Client for the remote sync API. Every call builds a request contract, resolves a route and
+    /// sends it through MakeRequest from the base class. Most routes come from
+    /// ApiRouteConfiguration under the Pantheon system type. A few use literal routes, so changing
+    /// the route table does not move those calls.
+    /// </summary>
+    public class PaApiClient : ApiClientBase, IPantheonRemoteDataRepository, IPantheonDataRepository
+    {
+        private readonly int _deviceId;
+        private readonly string _apiBaseAddress;
+
+        public PaApiClient()
+        {
+            
+        }
+
+        /// <summary>
+        /// Copies the device id, the base address and the API credentials from configuration. The
+        /// parameterless constructor leaves the device id at 0 and the base address null, so calls
+        /// made through that instance go out without either.
+        /// </summary>
+        public PaApiClient(AppConfig config)
+        {
+            _deviceId = config.LocalDeviceId;
+            _apiBaseAddress = config.ApiBaseAddress;
+            // The credentials are stored in fields of the base class, which presumably uses them
+            // when it sends each request.
+            _API_USERNAME = config.ApiUsername;
+            _API_PASSWORD = config.ApiPassword;
+        }
+
+        public async Task<TablesSyncConfiguration> GetTablesConfigurationAsync()
+        {
+            var request = new GetTablesConfigurationRequest
+            {
+                DeviceId = _deviceId
+            };
+            var route = ApiRouteConfiguration.GetApiRoute(SynchronizationSystemType.Pantheon, SynchronizationConceptType.TableSynchronizationConfiguration, SynchronizationActionType.Get);
+            return await MakeRequest<GetTablesConfigurationRequest, TablesSyncConfiguration>(request, _apiBaseAddress,
+                route);
+        }
+
+        /// <summary>
+        /// Unlike GetTablesConfigurationAsync, this takes the device id as an argument rather than
+        /// using the configured one, and it also sends a schedule id. The route is a literal with a
+        /// leading slash, not an entry from ApiRouteConfiguration.
+        /// </summary>
+        public async Task<TablesSyncConfiguration> GetSegmentTablesConfiguration(int deviceId, int scheduleId)
+        {
+            GetTablesConfigurationRequest request = new GetTablesConfigurationRequest
+            {
+                DeviceId = deviceId,
+                ScheduleId = scheduleId
+            };
+            string route = "/api/GetSegmentTablesConfiguration";
+            return await MakeRequest<GetTablesConfigurationRequest, TablesSyncConfiguration>(request, _apiBaseAddress,
+                route);
+        }
+
+        /// <summary>
+        /// Asks for the filters that apply to the configured device.
+        /// </summary>
+        public async Task<TableFilters> GetTableFiltersAsync()
+        {
+            var request = new GetTableFiltersRequest
+            {
+                DeviceId = _deviceId
+            };
+            var route = ApiRouteConfiguration.GetApiRoute(SynchronizationSystemType.Pantheon, SynchronizationConceptType.TableFilters, SynchronizationActionType.Get);
+            return await MakeRequest<GetTableFiltersRequest, TableFilters>(request, _apiBaseAddress,
+                route);
+        }
+
+        /// <summary>
+        /// The change and delete readers below all follow one pattern. Each sends the table name
+        /// and a From/To window to a route chosen by the shape of the key, and deserializes the
+        /// reply into the matching key type. The requested type and the route concept must name the
+        /// same key shape, or the reply will not map onto the type. The methods are virtual so a
+        /// derived client can replace single key shapes.
+        /// </summary>
+        public virtual async Task<IEnumerable<PrimaryKeyIntChanges>> GetPrimaryKeyIntChangesAsync(string tableName, DateTime from, DateTime to)
+        {
+            var request = new GetPrimaryKeyModificationsRequest
+            {
+                TableName = tableName,
+                From = from,
+                To = to
+            };
+            var route = ApiRouteConfiguration.GetApiRoute(SynchronizationSystemType.Pantheon, SynchronizationConceptType.PrimaryKeyIntChanges, SynchronizationActionType.Get);
+            return await MakeRequest<GetPrimaryKeyModificationsRequest, IEnumerable<PrimaryKeyIntChanges>>(request, _apiBaseAddress,
+                route);
+        }
+
+        public virtual async Task<IEnumerable<PrimaryKeyIntDeletes>> GetPrimaryKeyIntDeletesAsync(string tableName, DateTime from, DateTime to)
+        {
+            var request = new GetPrimaryKeyModificationsRequest
+            {
+                TableName = tableName,
+                From = from,
+                To = to
+            };
+            var route = ApiRouteConfiguration.GetApiRoute(SynchronizationSystemType.Pantheon, SynchronizationConceptType.PrimaryKeyIntDeletes, SynchronizationActionType.Get);
+            return await MakeRequest<GetPrimaryKeyModificationsRequest, IEnumerable<PrimaryKeyIntDeletes>>(request, _apiBaseAddress,
+                route);
+        }
+
+        public virtual async Task<IEnumerable<PrimaryKeyStringChanges>> GetPrimaryKeyStringChangesAsync(string tableName, DateTime from, DateTime to)
+        {
+            var request = new GetPrimaryKeyModificationsRequest
+            {
+                TableName = tableName,
+                From = from,
+                To = to
+            };
+            var route = ApiRouteConfiguration.GetApiRoute(SynchronizationSystemType.Pantheon, SynchronizationConceptType.PrimaryKeyStringChanges, SynchronizationActionType.Get);
+            return await MakeRequest<GetPrimaryKeyModificationsRequest, IEnumerable<PrimaryKeyStringChanges>>(request, _apiBaseAddress,
+                route);
+        }
+
+        public virtual async Task<IEnumerable<PrimaryKeyStringDeletes>> GetPrimaryKeyStringDeletesAsync(string tableName, DateTime from, DateTime to)
+        {
+            var request = new GetPrimaryKeyModificationsRequest
+            {
+                TableName = tableName,
+                From = from,
+                To = to
+            };
+            var route = ApiRouteConfiguration.GetApiRoute(SynchronizationSystemType.Pantheon, SynchronizationConceptType.PrimaryKeyStringDeletes, SynchronizationActionType.Get);
+            return await MakeRequest<GetPrimaryKeyModificationsRequest, IEnumerable<PrimaryKeyStringDeletes>>(request, _apiBaseAddress,
+                route);
+        }
+
+        public virtual async Task<IEnumerable<PrimaryKeyStringIntChanges>> GetPrimaryKeyStringIntChangesAsync(string tableName, DateTime from, DateTime to)
+        {
+            var request = new GetPrimaryKeyModificationsRequest
+            {
+                TableName = tableName,
+                From = from,
+                To = to
+            };
+            var route = ApiRouteConfiguration.GetApiRoute(SynchronizationSystemType.Pantheon, SynchronizationConceptType.PrimaryKeyStringIntChanges, SynchronizationActionType.Get);
+            return await MakeRequest<GetPrimaryKeyModificationsRequest, IEnumerable<PrimaryKeyStringIntChanges>>(request, _apiBaseAddress,
+                route);
+        }
+
+        public virtual async Task<IEnumerable<PrimaryKeyStringIntDeletes>> GetPrimaryKeyStringIntDeletesAsync(string tableName, DateTime from, DateTime to)
+        {
+            var request = new GetPrimaryKeyModificationsRequest
+            {
+                TableName = tableName,
+                From = from,
+                To = to
+            };
+            var route = ApiRouteConfiguration.GetApiRoute(SynchronizationSystemType.Pantheon, SynchronizationConceptType.PrimaryKeyStringIntDeletes, SynchronizationActionType.Get);
+            return await MakeRequest<GetPrimaryKeyModificationsRequest, IEnumerable<PrimaryKeyStringIntDeletes>>(request, _apiBaseAddress,
+                route);
+        }
+
+        /// <summary>
+        /// Unlike the change readers, this sends DateTimeOffset values unconverted and returns a
+        /// raw DataSet. Its contents are whatever the server builds for the given key definition.
+        /// </summary>
+        public virtual async Task<DataSet> GetKeyValues(bool isLocal, string tableName, string identityColumnName, string dateCompareColumnName, 
+            PrimaryKeyDefinitionData primaryKeyDefinition, DateTimeOffset @from, DateTimeOffset to, string docType)
+        {
+            var request = new GetPrimaryKeysRequest
+            {
+                TableName = tableName,
+                IdentityColumnName = identityColumnName,
+                DateCompareColumnName = dateCompareColumnName,
+                PrimaryKeyDefinition = primaryKeyDefinition,
+                From = @from,
+                To = to,
+                LocalDocType = docType
+            };
+            var route = ApiRouteConfiguration.GetApiRoute(SynchronizationSystemType.Pantheon, SynchronizationConceptType.PrimaryKeyValues, SynchronizationActionType.Get);
+            return await MakeRequest<GetPrimaryKeysRequest, DataSet>(request, _apiBaseAddress,
+                route);
+        }
+
+        public virtual async Task<IEnumerable<PrimaryKeyStringIntDateTimeChanges>> GetPrimaryKeyStringIntDateTimeChangesAsync(string tableName, DateTime from, DateTime to)
+        {
+            var request = new GetPrimaryKeyModificationsRequest
+            {
+                TableName = tableName,
+                From = from,
+                To = to
+            };
+            var route = ApiRouteConfiguration.GetApiRoute(SynchronizationSystemType.Pantheon, SynchronizationConceptType.PrimaryKeyStringIntDateTimeChanges, SynchronizationActionType.Get);
+            return await MakeRequest<GetPrimaryKeyModificationsRequest, IEnumerable<PrimaryKeyStringIntDateTimeChanges>>(request, _apiBaseAddress,
+                route);
+        }
+
+        public virtual async Task<IEnumerable<PrimaryKeyStringIntDateTimeDeletes>> GetPrimaryKeyStringIntDateTimeDeletesAsync(string tableName, DateTime from, DateTime to)
+        {
+            var request = new GetPrimaryKeyModificationsRequest
+            {
+                TableName = tableName,
+                From = from,
+                To = to
+            };
+            var route = ApiRouteConfiguration.GetApiRoute(SynchronizationSystemType.Pantheon, SynchronizationConceptType.PrimaryKeyStringIntDateTimeDeletes, SynchronizationActionType.Get);
+            return await MakeRequest<GetPrimaryKeyModificationsRequest, IEnumerable<PrimaryKeyStringIntDateTimeDeletes>>(request, _apiBaseAddress,
+                route);
+        }
+
+        public virtual async Task<IEnumerable<PrimaryKeyStringIntIntChanges>> GetPrimaryKeyStringIntIntChangesAsync(string tableName, DateTime from, DateTime to)
+        {
+            var request = new GetPrimaryKeyModificationsRequest
+            {
+                TableName = tableName,
+                From = from,
+                To = to
+            };
+            var route = ApiRouteConfiguration.GetApiRoute(SynchronizationSystemType.Pantheon, SynchronizationConceptType.PrimaryKeyStringIntIntChanges, SynchronizationActionType.Get);
+            return await MakeRequest<GetPrimaryKeyModificationsRequest, IEnumerable<PrimaryKeyStringIntIntChanges>>(request, _apiBaseAddress,
+                route);
+        }
+
+        public virtual async Task<IEnumerable<PrimaryKeyStringIntIntDeletes>> GetPrimaryKeyStringIntIntDeletesAsync(string tableName, DateTime from, DateTime to)
+        {
+            var request = new GetPrimaryKeyModificationsRequest
+            {
+                TableName = tableName,
+                From = from,
+                To = to
+            };
+            var route = ApiRouteConfiguration.GetApiRoute(SynchronizationSystemType.Pantheon, SynchronizationConceptType.PrimaryKeyStringIntIntDeletes, SynchronizationActionType.Get);
+            return await MakeRequest<GetPrimaryKeyModificationsRequest, IEnumerable<PrimaryKeyStringIntIntDeletes>>(request, _apiBaseAddress,
+                route);
+        }
+
+        public virtual async Task<IEnumerable<PrimaryKeyStringStringChanges>> GetPrimaryKeyStringStringChangesAsync(string tableName, DateTime from, DateTime to)
+        {
+            var request = new GetPrimaryKeyModificationsRequest
+            {
+                TableName = tableName,
+                From = from,
+                To = to
+            };
+            var route = ApiRouteConfiguration.GetApiRoute(SynchronizationSystemType.Pantheon, SynchronizationConceptType.PrimaryKeyStringStringChanges, SynchronizationActionType.Get);
+            return await MakeRequest<GetPrimaryKeyModificationsRequest, IEnumerable<PrimaryKeyStringStringChanges>>(request, _apiBaseAddress,
+                route);
+        }
+
+        public virtual async Task<IEnumerable<PrimaryKeyStringStringDeletes>> GetPrimaryKeyStringStringDeletesAsync(string tableName, DateTime from, DateTime to)
+        {
+            var request = new GetPrimaryKeyModificationsRequest
+            {
+                TableName = tableName,
+                From = from,
+                To = to
+            };
+            var route = ApiRouteConfiguration.GetApiRoute(SynchronizationSystemType.Pantheon, SynchronizationConceptType.PrimaryKeyStringStringDeletes, SynchronizationActionType.Get);
+            return await MakeRequest<GetPrimaryKeyModificationsRequest, IEnumerable<PrimaryKeyStringStringDeletes>>(request, _apiBaseAddress,
+                route);
+        }
+
+        public virtual async Task<IEnumerable<PrimaryKeyStringStringDateTimeChanges>> GetPrimaryKeyStringStringDateTimeChangesAsync(string tableName, DateTime from, DateTime to)
+        {
+            var request = new GetPrimaryKeyModificationsRequest
+            {
+                TableName = tableName,
+                From = from,
+                To = to
+            };
+            var route = ApiRouteConfiguration.GetApiRoute(SynchronizationSystemType.Pantheon, SynchronizationConceptType.PrimaryKeyStringStringDateTimeChanges, SynchronizationActionType.Get);
+            return await MakeRequest<GetPrimaryKeyModificationsRequest, IEnumerable<PrimaryKeyStringStringDateTimeChanges>>(request, _apiBaseAddress,
+                route);
+        }
+
+        public virtual async Task<IEnumerable<PrimaryKeyStringStringDateTimeDeletes>> GetPrimaryKeyStringStringDateTimeDeletesAsync(string tableName, DateTime from, DateTime to)
+        {
+            var request = new GetPrimaryKeyModificationsRequest
+            {
+                TableName = tableName,
+                From = from,
+                To = to
+            };
+            var route = ApiRouteConfiguration.GetApiRoute(SynchronizationSystemType.Pantheon, SynchronizationConceptType.PrimaryKeyStringStringDateTimeDeletes, SynchronizationActionType.Get);
+            return await MakeRequest<GetPrimaryKeyModificationsRequest, IEnumerable<PrimaryKeyStringStringDateTimeDeletes>>(request, _apiBaseAddress,
+                route);
+        }
+
+        public virtual async Task<IEnumerable<PrimaryKeyStringStringIntChanges>> GetPrimaryKeyStringStringIntChangesAsync(string tableName, DateTime from, DateTime to)
+        {
+            var request = new GetPrimaryKeyModificationsRequest
+            {
+                TableName = tableName,
+                From = from,
+                To = to
+            };
+            var route = ApiRouteConfiguration.GetApiRoute(SynchronizationSystemType.Pantheon, SynchronizationConceptType.PrimaryKeyStringStringIntChanges, SynchronizationActionType.Get);
+            return await MakeRequest<GetPrimaryKeyModificationsRequest, IEnumerable<PrimaryKeyStringStringIntChanges>>(request, _apiBaseAddress,
+                route);
+        }
+
+        public virtual async Task<IEnumerable<PrimaryKeyStringStringIntDeletes>> GetPrimaryKeyStringStringIntDeletesAsync(string tableName, DateTime from, DateTime to)
+        {
+            var request = new GetPrimaryKeyModificationsRequest
+            {
+                TableName = tableName,
+                From = from,
+                To = to
+            };
+            var route = ApiRouteConfiguration.GetApiRoute(SynchronizationSystemType.Pantheon, SynchronizationConceptType.PrimaryKeyStringStringIntDeletes, SynchronizationActionType.Get);
+            return await MakeRequest<GetPrimaryKeyModificationsRequest, IEnumerable<PrimaryKeyStringStringIntDeletes>>(request, _apiBaseAddress,
+                route);
+        }
+
+        public virtual async Task<IEnumerable<PrimaryKeyStringStringStringChanges>> GetPrimaryKeyStringStringStringChangesAsync(string tableName, DateTime from, DateTime to)
+        {
+            var request = new GetPrimaryKeyModificationsRequest
+            {
+                TableName = tableName,
+                From = from,
+                To = to
+            };
+            var route = ApiRouteConfiguration.GetApiRoute(SynchronizationSystemType.Pantheon, SynchronizationConceptType.PrimaryKeyStringStringStringChanges, SynchronizationActionType.Get);
+            return await MakeRequest<GetPrimaryKeyModificationsRequest, IEnumerable<PrimaryKeyStringStringStringChanges>>(request, _apiBaseAddress,
+                route);
+        }
+
+        public virtual async Task<IEnumerable<PrimaryKeyStringStringStringDeletes>> GetPrimaryKeyStringStringStringDeletesAsync(string tableName, DateTime from, DateTime to)
+        {
+            var request = new GetPrimaryKeyModificationsRequest
+            {
+                TableName = tableName,
+                From = from,
+                To = to
+            };
+            var route = ApiRouteConfiguration.GetApiRoute(SynchronizationSystemType.Pantheon, SynchronizationConceptType.PrimaryKeyStringStringStringDeletes, SynchronizationActionType.Get);
+            return await MakeRequest<GetPrimaryKeyModificationsRequest, IEnumerable<PrimaryKeyStringStringStringDeletes>>(request, _apiBaseAddress,
+                route);
+        }
+
+        public virtual async Task<IEnumerable<PrimaryKeyStringStringStringDateTimeChanges>> GetPrimaryKeyStringStringStringDateTimeChangesAsync(string tableName, DateTime from, DateTime to)
+        {
+            var request = new GetPrimaryKeyModificationsRequest
+            {
+                TableName = tableName,
+                From = from,
+                To = to
+            };
+            var route = ApiRouteConfiguration.GetApiRoute(SynchronizationSystemType.Pantheon, SynchronizationConceptType.PrimaryKeyStringStringStringDateTimeChanges, SynchronizationActionType.Get);
+            return await MakeRequest<GetPrimaryKeyModificationsRequest, IEnumerable<PrimaryKeyStringStringStringDateTimeChanges>>(request, _apiBaseAddress,
+                route);
+        }
+
+        public virtual async Task<IEnumerable<PrimaryKeyStringStringStringDateTimeDeletes>> GetPrimaryKeyStringStringStringDateTimeDeletesAsync(string tableName, DateTime from, DateTime to)
+        {
+            var request = new GetPrimaryKeyModificationsRequest
+            {
+                TableName = tableName,
+                From = from,
+                To = to
+            };
+            var route = ApiRouteConfiguration.GetApiRoute(SynchronizationSystemType.Pantheon, SynchronizationConceptType.PrimaryKeyStringStringStringDateTimeDeletes, SynchronizationActionType.Get);
+            return await MakeRequest<GetPrimaryKeyModificationsRequest, IEnumerable<PrimaryKeyStringStringStringDateTimeDeletes>>(request, _apiBaseAddress,
+                route);
+        }
+
+        public virtual async Task<IEnumerable<PrimaryKeyStringStringStringIntDateTimeChanges>> GetPrimaryKeyStringStringStringIntDateTimeChangesAsync(string tableName, DateTime from, DateTime to)
+        {
+            var request = new GetPrimaryKeyModificationsRequest
+            {
+                TableName = tableName,
+                From = from,
+                To = to
+            };
+            var route = ApiRouteConfiguration.GetApiRoute(SynchronizationSystemType.Pantheon, SynchronizationConceptType.PrimaryKeyStringStringStringIntDateTimeChanges, SynchronizationActionType.Get);
+            return await MakeRequest<GetPrimaryKeyModificationsRequest, IEnumerable<PrimaryKeyStringStringStringIntDateTimeChanges>>(request, _apiBaseAddress,
+                route);
+        }
+
+        public virtual async Task<IEnumerable<PrimaryKeyStringStringStringIntDateTimeDeletes>> GetPrimaryKeyStringStringStringIntDateTimeDeletesAsync(string tableName, DateTime from, DateTime to)
+        {
+            var request = new GetPrimaryKeyModificationsRequest
+            {
+                TableName = tableName,
+                From = from,
+                To = to
+            };
+            var route = ApiRouteConfiguration.GetApiRoute(SynchronizationSystemType.Pantheon, SynchronizationConceptType.PrimaryKeyStringStringStringIntDateTimeDeletes, SynchronizationActionType.Get);
+            return await MakeRequest<GetPrimaryKeyModificationsRequest, IEnumerable<PrimaryKeyStringStringStringIntDateTimeDeletes>>(request, _apiBaseAddress,
+                route);
+        }
+
+        public virtual async Task<IEnumerable<PrimaryKeyStringStringStringIntIntChanges>> GetPrimaryKeyStringStringStringIntIntChangesAsync(string tableName, DateTime from, DateTime to)
+        {
+            var request = new GetPrimaryKeyModificationsRequest
+            {
+                TableName = tableName,
+                From = from,
+                To = to
+            };
+            var route = ApiRouteConfiguration.GetApiRoute(SynchronizationSystemType.Pantheon, SynchronizationConceptType.PrimaryKeyStringStringStringIntIntChanges, SynchronizationActionType.Get);
+            return await MakeRequest<GetPrimaryKeyModificationsRequest, IEnumerable<PrimaryKeyStringStringStringIntIntChanges>>(request, _apiBaseAddress,
+                route);
+        }
+
+        public virtual async Task<IEnumerable<PrimaryKeyStringStringStringIntIntDeletes>> GetPrimaryKeyStringStringStringIntIntDeletesAsync(string tableName, DateTime from, DateTime to)
+        {
+            var request = new GetPrimaryKeyModificationsRequest
+            {
+                TableName = tableName,
+                From = from,
+                To = to
+            };
+            var route = ApiRouteConfiguration.GetApiRoute(SynchronizationSystemType.Pantheon, SynchronizationConceptType.PrimaryKeyStringStringStringIntIntDeletes, SynchronizationActionType.Get);
+            return await MakeRequest<GetPrimaryKeyModificationsRequest, IEnumerable<PrimaryKeyStringStringStringIntIntDeletes>>(request, _apiBaseAddress,
+                route);
+        }
+
+        public virtual async Task<IEnumerable<PrimaryKeyStringStringStringStringChanges>> GetPrimaryKeyStringStringStringStringChangesAsync(string tableName, DateTime from, DateTime to)
+        {
+            var request = new GetPrimaryKeyModificationsRequest
+            {
+                TableName = tableName,
+                From = from,
+                To = to
+            };
+            var route = ApiRouteConfiguration.GetApiRoute(SynchronizationSystemType.Pantheon, SynchronizationConceptType.PrimaryKeyStringStringStringStringChanges, SynchronizationActionType.Get);
+            return await MakeRequest<GetPrimaryKeyModificationsRequest, IEnumerable<PrimaryKeyStringStringStringStringChanges>>(request, _apiBaseAddress,
+                route);
+        }
+
+        public virtual async Task<IEnumerable<PrimaryKeyStringStringStringStringDeletes>> GetPrimaryKeyStringStringStringStringDeletesAsync(string tableName, DateTime from, DateTime to)
+        {
+            var request = new GetPrimaryKeyModificationsRequest
+            {
+                TableName = tableName,
+                From = from,
+                To = to
+            };
+            var route = ApiRouteConfiguration.GetApiRoute(SynchronizationSystemType.Pantheon, SynchronizationConceptType.PrimaryKeyStringStringStringStringDeletes, SynchronizationActionType.Get);
+            return await MakeRequest<GetPrimaryKeyModificationsRequest, IEnumerable<PrimaryKeyStringStringStringStringDeletes>>(request, _apiBaseAddress,
+                route);
+        }
+
+        public virtual async Task<IEnumerable<PrimaryKeyInt5xChanges>> GetPrimaryKeyInt5xChangesAsync(string tableName, DateTime from, DateTime to)
+        {
+            var request = new GetPrimaryKeyModificationsRequest
+            {
+                TableName = tableName,
+                From = from,
+                To = to
+            };
+            var route = ApiRouteConfiguration.GetApiRoute(SynchronizationSystemType.Pantheon, SynchronizationConceptType.PrimaryKeyInt5xChanges, SynchronizationActionType.Get);
+            return await MakeRequest<GetPrimaryKeyModificationsRequest, IEnumerable<PrimaryKeyInt5xChanges>>(request, _apiBaseAddress,
+                route);
+        }
+
+        public virtual async Task<IEnumerable<PrimaryKeyInt5xDeletes>> GetPrimaryKeyInt5xDeletesAsync(string tableName, DateTime from, DateTime to)
+        {
+            var request = new GetPrimaryKeyModificationsRequest
+            {
+                TableName = tableName,
+                From = from,
+                To = to
+            };
+            var route = ApiRouteConfiguration.GetApiRoute(SynchronizationSystemType.Pantheon, SynchronizationConceptType.PrimaryKeyInt5xDeletes, SynchronizationActionType.Get);
+            return await MakeRequest<GetPrimaryKeyModificationsRequest, IEnumerable<PrimaryKeyInt5xDeletes>>(request, _apiBaseAddress,
+                route);
+        }
+
+        /// <summary>
+        /// Sends From and To as LocalDateTime, which converts to this machine's zone and drops the
+        /// offset. For example, 10:00+02:00 on a machine at +01:00 is sent as 09:00. If the server
+        /// compares these values against its own column values, both sides need to agree on the
+        /// zone.
+        /// </summary>
+        public async Task<DataTable> GetDataAsync(string tableName, IEnumerable<string> selectColumnNames, string orderByColumnName,
+            string versionColumnName, DateTimeOffset @from, DateTimeOffset to, int skip, int take)
+        {
+            var request = new GetDataRequest
+            {
+                TableName = tableName,
+                OrderByColumnName = orderByColumnName,
+                SelectColumnNames = selectColumnNames,
+                VersionColumnName = versionColumnName,
+                From = @from.LocalDateTime,
+                To = to.LocalDateTime,
+                Skip = skip,
+                Take = take
+            };
+            var route = ApiRouteConfiguration.GetApiRoute(SynchronizationSystemType.Pantheon, SynchronizationConceptType.Data, SynchronizationActionType.Get);
+            // Only the first table of the returned DataSet is used. A response with no tables
+            // throws at Tables[0] instead of returning an empty table.
+            var result = await MakeRequest<GetDataRequest, DataSet>(request, _apiBaseAddress,
+                route, "json", "xml");
+            return result.Tables[0];
+        }
+
+        /// <summary>
+        /// Only the table name and the column list are set. The window, the paging and the ordering
+        /// keep their default values in the request.
+        /// </summary>
+        public async Task<DataTable> GetTableAsync(string tableName, IEnumerable<string> ColumnNamesToSkip)
+        {
+            var request = new GetDataRequest
+            {
+                TableName = tableName,
+                SelectColumnNames = ColumnNamesToSkip
+            };
+
+            var route = ApiRouteConfiguration.GetApiRoute(SynchronizationSystemType.Pantheon, SynchronizationConceptType.Data, SynchronizationActionType.Get);
+            var result = await MakeRequest<GetDataRequest, DataSet>(request, _apiBaseAddress,
+                route, "json", "xml");
+            return result.Tables[0];
+        }
+
+
+
+
+        /// <summary>
+        /// Uses a literal route and sends only a document type. As with the other reads, only the
+        /// first table of the reply is returned.
+        /// </summary>
+        public async Task<DataTable> GetAdHocData(string cDocType)
+        {
+            var request = new AdHocRequest { acDocType = cDocType };
+
+
+            var route = "api/GetAdHocData";
+            var result = await MakeRequest<AdHocRequest, DataSet>(request, _apiBaseAddress,
+                route, "json", "xml");
+            return result.Tables[0];
+        }
+
+
+        /// <summary>
+        /// Fetches rows by their full key values. The key list goes to the server as given.
+        /// </summary>
+        public async Task<DataTable> GetByPrimaryKeyAsync(string tableName, IEnumerable<PrimaryKeyData> primaryKeyValues, IEnumerable<string> selectColumnNames)
+        {
+            var request = new GetDataByPrimaryKeyRequest
+            {
+                TableName = tableName,
+                SelectColumnNames = selectColumnNames,
+                PrimaryKeyValues = primaryKeyValues
+            };
+            var route = ApiRouteConfiguration.GetApiRoute(SynchronizationSystemType.Pantheon, SynchronizationConceptType.DataByPrimaryKey, SynchronizationActionType.Get);
+            var result = await MakeRequest<GetDataByPrimaryKeyRequest, DataSet>(request, _apiBaseAddress,
+                route, "json", "xml");
+            return result.Tables[0];
+        }
+
+        public async Task<int> InsertAsync(int deviceId, string tableName, DataTable data, bool disableTriggerChecks)
+        {
+            // Renames the caller's table in place, so the change is visible after the call.
+            // DataSet.Tables.Add throws ArgumentException if the table already belongs to another
+            // DataSet, so the caller must pass a table that is not in one.
+            data.TableName = tableName;
+            var dataSet = new DataSet();
+            dataSet.Tables.Add(data);
+            var request = new InsertRequest
+            {
+                TableName = tableName,
+                Data = dataSet,
+                DeviceId = _deviceId,
+                DisableTriggerChecks = disableTriggerChecks
+            };
+            var route = ApiRouteConfiguration.GetApiRoute(SynchronizationSystemType.Pantheon, SynchronizationConceptType.DataRowInsert, SynchronizationActionType.Post);
+            // Post calls pass the format arguments as "xml", "json". The data reads pass them as
+            // "json", "xml". MakeRequest decides what the pair means, so keep each pair as it is
+            // for its route.
+            var result = await MakeRequest<InsertRequest, PantheonProcessingResponse>(request, _apiBaseAddress,
+                route, "xml", "json");
+            return result.NumberOfRowsAffected;
+        }
+
+        /// <summary>
+        /// Sends the same request shape as InsertAsync to a literal route. It also writes JSON of
+        /// the table and of the request to fixed file paths before sending. Those writes throw if
+        /// the path is unavailable, and then no request is sent.
+        /// </summary>
+        public async Task<int> InsertAsyncAdHoc(int deviceId, string tableName, DataTable data, bool disableTriggerChecks)
+        {
+            data.TableName = tableName;
+            var dataSet = new DataSet();
+            dataSet.Tables.Add(data);
+            var request = new InsertRequest
+            {
+                TableName = tableName,
+                Data = dataSet,
+                DeviceId = _deviceId,
+                DisableTriggerChecks = disableTriggerChecks
+            };
+
+            var tempLogs = Newtonsoft.Json.JsonConvert.SerializeObject(data);
+            System.IO.File.WriteAllText(@"R:\MoveCashData.json", tempLogs);
+
+            tempLogs = Newtonsoft.Json.JsonConvert.SerializeObject(request);
+            System.IO.File.WriteAllText(@"R:\JSONresult2.json", tempLogs);
+            var route = "api/pa/Data/InsertAdHoc";
+            var result = await MakeRequest<InsertRequest, PantheonProcessingResponse>(request, _apiBaseAddress,
+                route, "xml", "json");
+            return result.NumberOfRowsAffected;
+        }
+
+        /// <summary>
+        /// The DataSet is sent as given, without being renamed or wrapped, and the device id comes
+        /// from the argument.
+        /// </summary>
+        public async Task<int> PostDocumentKeyAsync(int deviceId, string tableNames, DataSet dataSet)
+        {
+            var request = new DocumentKeyRequest
+            {
+                DeviceId = deviceId,
+                TableNames = tableNames,
+                DataSet = dataSet
+            };
+            var route = "api/pa/Data/PostDocumentKey";
+
+            var result = await MakeRequest<DocumentKeyRequest, PantheonProcessingResponse>(request, _apiBaseAddress,
+                route, "xml", "json");
+            return result.NumberOfRowsAffected;
+        }
+
+        /// <summary>
+        /// Builds the same key definition contract as the other update methods. Keep the four
+        /// copies in step when the contract changes.
+        /// </summary>
+        public async Task<int> UpdateAsync(int deviceId, string tableName, PrimaryKeyDefinitionData primaryKeyDefinition, DataTable data, bool disableTriggerChecks)
+        {
+            data.TableName = tableName;
+            var dataSet = new DataSet();
+            dataSet.Tables.Add(data);
+            var definition = new PrimaryKeyDefinitionDataContract
+            {
+                Definition = primaryKeyDefinition.Definition.ToDictionary(def => def.Key, def => new PrimaryKeyColumnDefinitionContract
+                {
+                    ColumnName = def.Value.ColumnName,
+                    Length = def.Value.Length,
+                    SqlDbType = def.Value.SqlDbType,
+                    TypeName = def.Value.Type.FullName
+                }),
+                PrimaryKeyType = primaryKeyDefinition.PrimaryKeyType
+            };
+            var request = new UpdateRequestContract
+            {
+                Data = dataSet,
+                DeviceId = deviceId,
+                PrimaryKeyDefinition = definition,
+                TableName = tableName,
+                DisableTriggerChecks = disableTriggerChecks
+            };
+            var route = ApiRouteConfiguration.GetApiRoute(SynchronizationSystemType.Pantheon, SynchronizationConceptType.DataRowUpdate, SynchronizationActionType.Post);
+            var result = await MakeRequest<UpdateRequestContract, PantheonProcessingResponse>(request, _apiBaseAddress,
+                route, "xml", "json");
+            // The response is dereferenced directly, so a null response throws
+            // NullReferenceException here. DeleteAsync instead maps a null response to 0.
+            return result.NumberOfRowsAffected;
+        }
+
+        /// <summary>
+        /// Same request as UpdateAsync on the route keyed by anqid. It writes JSON of the table and
+        /// of the request to fixed file paths first, and a failed write stops the call before the
+        /// request goes out.
+        /// </summary>
+        public async Task<int> UpdateByAnqidAsync(int deviceId, string tableName, PrimaryKeyDefinitionData primaryKeyDefinition, DataTable data, bool disableTriggerChecks)
+        {
+            data.TableName = tableName;
+            var dataSet = new DataSet();
+            dataSet.Tables.Add(data);
+
+            var definition = new PrimaryKeyDefinitionDataContract
+            {
+                Definition = primaryKeyDefinition.Definition.ToDictionary(def => def.Key, def => new PrimaryKeyColumnDefinitionContract
+                {
+                    ColumnName = def.Value.ColumnName,
+                    Length = def.Value.Length,
+                    SqlDbType = def.Value.SqlDbType,
+                    TypeName = def.Value.Type.FullName
+                }),
+                PrimaryKeyType = primaryKeyDefinition.PrimaryKeyType
+            };
+            var request = new UpdateRequestContract
+            {
+                Data = dataSet,
+                DeviceId = deviceId,
+                PrimaryKeyDefinition = definition,
+                TableName = tableName,
+                DisableTriggerChecks = disableTriggerChecks
+            };
+
+            var tempLogs = JsonConvert.SerializeObject(data);
+            System.IO.File.WriteAllText(@"R:\MoveCashDataTable.json", tempLogs);
+
+             tempLogs = JsonConvert.SerializeObject(data);
+            System.IO.File.WriteAllText(@"R:\MoveCashDataSet.json", tempLogs);
+
+            tempLogs = Newtonsoft.Json.JsonConvert.SerializeObject(request);
+            System.IO.File.WriteAllText(@"R:\JSONresult2.json", tempLogs);
+
+
+            var route = ApiRouteConfiguration.GetApiRoute(SynchronizationSystemType.Pantheon, SynchronizationConceptType.DataRowByAnqidUpdate, SynchronizationActionType.Post);
+            var result = await MakeRequest<UpdateRequestContract, PantheonProcessingResponse>(request, _apiBaseAddress,
+                route, "xml", "json");
+            return result.NumberOfRowsAffected;
+        }
+
+        /// <summary>
+        /// Posts rows whose key values are to be updated, together with the From time. From is sent
+        /// as a plain DateTime with no zone conversion.
+        /// </summary>
+        public async Task<int> UpdatePrimaryKeysAsync(int deviceId, string tableName, PrimaryKeyDefinitionData primaryKeyDefinition, DataTable data, DateTime from)
+        {
+            data.TableName = tableName;
+            var dataSet = new DataSet();
+            dataSet.Tables.Add(data);
+            var definition = new PrimaryKeyDefinitionDataContract
+            {
+                Definition = primaryKeyDefinition.Definition.ToDictionary(def => def.Key, def => new PrimaryKeyColumnDefinitionContract
+                {
+                    ColumnName = def.Value.ColumnName,
+                    Length = def.Value.Length,
+                    SqlDbType = def.Value.SqlDbType,
+                    TypeName = def.Value.Type.FullName
+                }),
+                PrimaryKeyType = primaryKeyDefinition.PrimaryKeyType
+            };
+            var request = new UpdatePrimaryKeysRequestContract
+            {
+                TableName = tableName,
+                DeviceId = deviceId,
+                Data = dataSet,
+                PrimaryKeyDefinition = definition,
+                From = from
+            };
+            var route = ApiRouteConfiguration.GetApiRoute(SynchronizationSystemType.Pantheon, SynchronizationConceptType.PrimaryKeyValuesUpdate, SynchronizationActionType.Post); 
+            var result = await MakeRequest<UpdatePrimaryKeysRequestContract, PantheonProcessingResponse>(request, _apiBaseAddress,
+                route, "xml", "json");
+            return result.NumberOfRowsAffected;
+        }
+
+
+        /// <summary>
+        /// Same as UpdatePrimaryKeysAsync, but on the route keyed by anqid.
+        /// </summary>
+        public async Task<int> UpdatePrimaryKeysByAnqidAsync(int deviceId, string tableName, PrimaryKeyDefinitionData primaryKeyDefinition, DataTable data, DateTime from)
+        {
+            data.TableName = tableName;
+            var dataSet = new DataSet();
+            dataSet.Tables.Add(data);
+            var definition = new PrimaryKeyDefinitionDataContract
+            {
+                Definition = primaryKeyDefinition.Definition.ToDictionary(def => def.Key, def => new PrimaryKeyColumnDefinitionContract
+                {
+                    ColumnName = def.Value.ColumnName,
+                    Length = def.Value.Length,
+                    SqlDbType = def.Value.SqlDbType,
+                    TypeName = def.Value.Type.FullName
+                }),
+                PrimaryKeyType = primaryKeyDefinition.PrimaryKeyType
+            };
+            var request = new UpdatePrimaryKeysRequestContract
+            {
+                TableName = tableName,
+                DeviceId = deviceId,
+                Data = dataSet,
+                PrimaryKeyDefinition = definition,
+                From = from
+            };
+            
+            var route = ApiRouteConfiguration.GetApiRoute(SynchronizationSystemType.Pantheon, SynchronizationConceptType.PrimaryKeyValuesByAnqidUpdate, SynchronizationActionType.Post); 
+            var result = await MakeRequest<UpdatePrimaryKeysRequestContract, PantheonProcessingResponse>(request, _apiBaseAddress,
+                route, "xml", "json");
+            return result.NumberOfRowsAffected;
+        }
+
+        /// <summary>
+        /// Sends only the table name and the key values. No device id goes with a delete.
+        /// </summary>
+        public async Task<int> DeleteAsync(string tableName, IEnumerable<PrimaryKeyData> primaryKeyValues)
+        {
+            var request = new DeleteRequest
+            {
+                TableName = tableName,
+                PrimaryKeyValues = primaryKeyValues
+            };
+            var route = ApiRouteConfiguration.GetApiRoute(SynchronizationSystemType.Pantheon, SynchronizationConceptType.DataRowDelete, SynchronizationActionType.Post);
+            var result = await MakeRequest<DeleteRequest, PantheonProcessingResponse>(request, _apiBaseAddress,
+                route);
+            // A null response is reported as 0 rows affected, so a caller cannot tell it apart
+            // from a delete that matched nothing.
+            return result == null ? 0 : result.NumberOfRowsAffected;
+        }
+
+        public async Task<int> DeleteQIdsAsync(string tableName, SyncDirection syncDirection, string cQIds)
+        {
+            return 0;
+        }
+
+        /// <summary>
+        /// Selects rows by an integer id list. An empty id list is still sent to the server.
+        /// </summary>
+        public async Task<DataTable> GetByAnQIds(string tableName, IEnumerable<int> anQIds, IEnumerable<string> columnNames)
+        {
+            var request = new GetDataByAnQIdsRequest
+            {
+                TableName = tableName,
+                SelectColumnNames = columnNames,
+                AnQIds = anQIds
+            };
+            var route = ApiRouteConfiguration.GetApiRoute(SynchronizationSystemType.Pantheon, SynchronizationConceptType.DataByAnqids, SynchronizationActionType.Get);
+            var result = await MakeRequest<GetDataByAnQIdsRequest, DataSet>(request, _apiBaseAddress,
+                route, "json", "xml");
+            return result.Tables[0];
+        }
+
+
+
+        /// <summary>
+        /// Same request as GetDataAsync, plus SelectQueryData. The same local time conversion of
+        /// From and To applies, as does the first-table-only rule.
+        /// </summary>
+        public async Task<DataTable> GetDataAsync_WithSelectQuery(string tableName, IEnumerable<string> columnNames,
+    string orderByColumnName, string dateCompareColumnName, DateTimeOffset from, DateTimeOffset to, int skip, int take, SelectQueryData selectQueryData
+    )
+        {
+            var request = new GetDataRequest
+            {
+                TableName = tableName,
+                OrderByColumnName = orderByColumnName,
+                SelectColumnNames = columnNames,
+                VersionColumnName = dateCompareColumnName,
+                From = @from.LocalDateTime,
+                To = to.LocalDateTime,
+                Skip = skip,
+                Take = take,
+                SelectQueryData = selectQueryData
+ 
+            };
+            var route = ApiRouteConfiguration.GetApiRoute(SynchronizationSystemType.Pantheon, SynchronizationConceptType.Data, SynchronizationActionType.Get);
+            var result = await MakeRequest<GetDataRequest, DataSet>(request, _apiBaseAddress,
+                route, "json", "xml");
+            return result.Tables[0];
+        }
+
+    }
+}
