@@ -10,6 +10,7 @@ using PantheonApi.Contracts;
 using PantheonApi.Contracts.DataContracts;
 using PantheonApi.Contracts.DataContracts.ApiContracts;
 using PantheonApi.Contracts.DataContracts.Pantheon;
+using PantheonApi.Data.Repositories.PantheonRepositories.Interfaces;
 using PantheonSync.Common.Configuration;
 using PantheonSync.Common.Enumerations;
 
@@ -52,7 +53,7 @@ namespace PantheonSync.ApiHttpClient
             {
                 DeviceId = _deviceId
             };
-            var route = ApiRouteConfiguration.GetApiRoute(SynchronizationSystemType.Pantheon, SynchronizationConceptType.TableSynchronizationConfiguration, SynchronizationActionType.Get);
+            var route = ApiRouteConfiguration.GetApiRoute(SynchronizationSystemType.PA, SynchronizationConceptType.TABLES_SYNCHRONIZATION_CONFIGURATION, SynchronizationActionType.GET);
             return await MakeRequest<GetTablesConfigurationRequest, TablesSyncConfiguration>(request, _apiBaseAddress,
                 route);
         }
@@ -83,7 +84,7 @@ namespace PantheonSync.ApiHttpClient
             {
                 DeviceId = _deviceId
             };
-            var route = ApiRouteConfiguration.GetApiRoute(SynchronizationSystemType.Pantheon, SynchronizationConceptType.TableFilters, SynchronizationActionType.Get);
+            var route = ApiRouteConfiguration.GetApiRoute(SynchronizationSystemType.PA, SynchronizationConceptType.TABLES_FILTERS, SynchronizationActionType.GET);
             return await MakeRequest<GetTableFiltersRequest, TableFilters>(request, _apiBaseAddress,
                 route);
         }
@@ -103,7 +104,7 @@ namespace PantheonSync.ApiHttpClient
                 From = from,
                 To = to
             };
-            var route = ApiRouteConfiguration.GetApiRoute(SynchronizationSystemType.Pantheon, SynchronizationConceptType.PrimaryKeyIntChanges, SynchronizationActionType.Get);
+            var route = ApiRouteConfiguration.GetApiRoute(SynchronizationSystemType.PA, SynchronizationConceptType.PRIMARY_KEY_INT_CHANGES, SynchronizationActionType.GET);
             return await MakeRequest<GetPrimaryKeyModificationsRequest, IEnumerable<PrimaryKeyIntChanges>>(request, _apiBaseAddress,
                 route);
         }
@@ -116,7 +117,7 @@ namespace PantheonSync.ApiHttpClient
                 From = from,
                 To = to
             };
-            var route = ApiRouteConfiguration.GetApiRoute(SynchronizationSystemType.Pantheon, SynchronizationConceptType.PrimaryKeyIntDeletes, SynchronizationActionType.Get);
+            var route = ApiRouteConfiguration.GetApiRoute(SynchronizationSystemType.PA, SynchronizationConceptType.PRIMARY_KEY_INT_DELETES, SynchronizationActionType.GET);
             return await MakeRequest<GetPrimaryKeyModificationsRequest, IEnumerable<PrimaryKeyIntDeletes>>(request, _apiBaseAddress,
                 route);
         }
@@ -129,7 +130,7 @@ namespace PantheonSync.ApiHttpClient
                 From = from,
                 To = to
             };
-            var route = ApiRouteConfiguration.GetApiRoute(SynchronizationSystemType.Pantheon, SynchronizationConceptType.PrimaryKeyStringChanges, SynchronizationActionType.Get);
+            var route = ApiRouteConfiguration.GetApiRoute(SynchronizationSystemType.PA, SynchronizationConceptType.PRIMARY_KEY_STRING_CHANGES, SynchronizationActionType.GET);
             return await MakeRequest<GetPrimaryKeyModificationsRequest, IEnumerable<PrimaryKeyStringChanges>>(request, _apiBaseAddress,
                 route);
         }
@@ -142,7 +143,7 @@ namespace PantheonSync.ApiHttpClient
                 From = from,
                 To = to
             };
-            var route = ApiRouteConfiguration.GetApiRoute(SynchronizationSystemType.Pantheon, SynchronizationConceptType.PrimaryKeyStringDeletes, SynchronizationActionType.Get);
+            var route = ApiRouteConfiguration.GetApiRoute(SynchronizationSystemType.PA, SynchronizationConceptType.PRIMARY_KEY_STRING_DELETES, SynchronizationActionType.GET);
             return await MakeRequest<GetPrimaryKeyModificationsRequest, IEnumerable<PrimaryKeyStringDeletes>>(request, _apiBaseAddress,
                 route);
         }
@@ -155,7 +156,7 @@ namespace PantheonSync.ApiHttpClient
                 From = from,
                 To = to
             };
-            var route = ApiRouteConfiguration.GetApiRoute(SynchronizationSystemType.Pantheon, SynchronizationConceptType.PrimaryKeyStringIntChanges, SynchronizationActionType.Get);
+            var route = ApiRouteConfiguration.GetApiRoute(SynchronizationSystemType.PA, SynchronizationConceptType.PRIMARY_KEY_STRING_INT_CHANGES, SynchronizationActionType.GET);
             return await MakeRequest<GetPrimaryKeyModificationsRequest, IEnumerable<PrimaryKeyStringIntChanges>>(request, _apiBaseAddress,
                 route);
         }
@@ -168,7 +169,7 @@ namespace PantheonSync.ApiHttpClient
                 From = from,
                 To = to
             };
-            var route = ApiRouteConfiguration.GetApiRoute(SynchronizationSystemType.Pantheon, SynchronizationConceptType.PrimaryKeyStringIntDeletes, SynchronizationActionType.Get);
+            var route = ApiRouteConfiguration.GetApiRoute(SynchronizationSystemType.PA, SynchronizationConceptType.PRIMARY_KEY_STRING_INT_DELETES, SynchronizationActionType.GET);
             return await MakeRequest<GetPrimaryKeyModificationsRequest, IEnumerable<PrimaryKeyStringIntDeletes>>(request, _apiBaseAddress,
                 route);
         }
@@ -190,7 +191,7 @@ namespace PantheonSync.ApiHttpClient
                 To = to,
                 LocalDocType = docType
             };
-            var route = ApiRouteConfiguration.GetApiRoute(SynchronizationSystemType.Pantheon, SynchronizationConceptType.PrimaryKeyValues, SynchronizationActionType.Get);
+            var route = ApiRouteConfiguration.GetApiRoute(SynchronizationSystemType.PA, SynchronizationConceptType.PRIMARY_KEY_VALUES, SynchronizationActionType.GET);
             return await MakeRequest<GetPrimaryKeysRequest, DataSet>(request, _apiBaseAddress,
                 route);
         }
@@ -203,7 +204,7 @@ namespace PantheonSync.ApiHttpClient
                 From = from,
                 To = to
             };
-            var route = ApiRouteConfiguration.GetApiRoute(SynchronizationSystemType.Pantheon, SynchronizationConceptType.PrimaryKeyStringIntDateTimeChanges, SynchronizationActionType.Get);
+            var route = ApiRouteConfiguration.GetApiRoute(SynchronizationSystemType.PA, SynchronizationConceptType.PRIMARY_KEY_STRING_INT_DATETIME_CHANGES, SynchronizationActionType.GET);
             return await MakeRequest<GetPrimaryKeyModificationsRequest, IEnumerable<PrimaryKeyStringIntDateTimeChanges>>(request, _apiBaseAddress,
                 route);
         }
@@ -216,7 +217,7 @@ namespace PantheonSync.ApiHttpClient
                 From = from,
                 To = to
             };
-            var route = ApiRouteConfiguration.GetApiRoute(SynchronizationSystemType.Pantheon, SynchronizationConceptType.PrimaryKeyStringIntDateTimeDeletes, SynchronizationActionType.Get);
+            var route = ApiRouteConfiguration.GetApiRoute(SynchronizationSystemType.PA, SynchronizationConceptType.PRIMARY_KEY_STRING_INT_DATETIME_DELETES, SynchronizationActionType.GET);
             return await MakeRequest<GetPrimaryKeyModificationsRequest, IEnumerable<PrimaryKeyStringIntDateTimeDeletes>>(request, _apiBaseAddress,
                 route);
         }
@@ -229,7 +230,7 @@ namespace PantheonSync.ApiHttpClient
                 From = from,
                 To = to
             };
-            var route = ApiRouteConfiguration.GetApiRoute(SynchronizationSystemType.Pantheon, SynchronizationConceptType.PrimaryKeyStringIntIntChanges, SynchronizationActionType.Get);
+            var route = ApiRouteConfiguration.GetApiRoute(SynchronizationSystemType.PA, SynchronizationConceptType.PRIMARY_KEY_STRING_INT_INT_CHANGES, SynchronizationActionType.GET);
             return await MakeRequest<GetPrimaryKeyModificationsRequest, IEnumerable<PrimaryKeyStringIntIntChanges>>(request, _apiBaseAddress,
                 route);
         }
@@ -242,7 +243,7 @@ namespace PantheonSync.ApiHttpClient
                 From = from,
                 To = to
             };
-            var route = ApiRouteConfiguration.GetApiRoute(SynchronizationSystemType.Pantheon, SynchronizationConceptType.PrimaryKeyStringIntIntDeletes, SynchronizationActionType.Get);
+            var route = ApiRouteConfiguration.GetApiRoute(SynchronizationSystemType.PA, SynchronizationConceptType.PRIMARY_KEY_STRING_INT_INT_DELETES, SynchronizationActionType.GET);
             return await MakeRequest<GetPrimaryKeyModificationsRequest, IEnumerable<PrimaryKeyStringIntIntDeletes>>(request, _apiBaseAddress,
                 route);
         }
@@ -255,7 +256,7 @@ namespace PantheonSync.ApiHttpClient
                 From = from,
                 To = to
             };
-            var route = ApiRouteConfiguration.GetApiRoute(SynchronizationSystemType.Pantheon, SynchronizationConceptType.PrimaryKeyStringStringChanges, SynchronizationActionType.Get);
+            var route = ApiRouteConfiguration.GetApiRoute(SynchronizationSystemType.PA, SynchronizationConceptType.PRIMARY_KEY_STRING_STRING_CHANGES, SynchronizationActionType.GET);
             return await MakeRequest<GetPrimaryKeyModificationsRequest, IEnumerable<PrimaryKeyStringStringChanges>>(request, _apiBaseAddress,
                 route);
         }
@@ -268,7 +269,7 @@ namespace PantheonSync.ApiHttpClient
                 From = from,
                 To = to
             };
-            var route = ApiRouteConfiguration.GetApiRoute(SynchronizationSystemType.Pantheon, SynchronizationConceptType.PrimaryKeyStringStringDeletes, SynchronizationActionType.Get);
+            var route = ApiRouteConfiguration.GetApiRoute(SynchronizationSystemType.PA, SynchronizationConceptType.PRIMARY_KEY_STRING_STRING_DELETES, SynchronizationActionType.GET);
             return await MakeRequest<GetPrimaryKeyModificationsRequest, IEnumerable<PrimaryKeyStringStringDeletes>>(request, _apiBaseAddress,
                 route);
         }
@@ -281,7 +282,7 @@ namespace PantheonSync.ApiHttpClient
                 From = from,
                 To = to
             };
-            var route = ApiRouteConfiguration.GetApiRoute(SynchronizationSystemType.Pantheon, SynchronizationConceptType.PrimaryKeyStringStringDateTimeChanges, SynchronizationActionType.Get);
+            var route = ApiRouteConfiguration.GetApiRoute(SynchronizationSystemType.PA, SynchronizationConceptType.PRIMARY_KEY_STRING_STRING_DATETIME_CHANGES, SynchronizationActionType.GET);
             return await MakeRequest<GetPrimaryKeyModificationsRequest, IEnumerable<PrimaryKeyStringStringDateTimeChanges>>(request, _apiBaseAddress,
                 route);
         }
@@ -294,7 +295,7 @@ namespace PantheonSync.ApiHttpClient
                 From = from,
                 To = to
             };
-            var route = ApiRouteConfiguration.GetApiRoute(SynchronizationSystemType.Pantheon, SynchronizationConceptType.PrimaryKeyStringStringDateTimeDeletes, SynchronizationActionType.Get);
+            var route = ApiRouteConfiguration.GetApiRoute(SynchronizationSystemType.PA, SynchronizationConceptType.PRIMARY_KEY_STRING_STRING_DATETIME_DELETES, SynchronizationActionType.GET);
             return await MakeRequest<GetPrimaryKeyModificationsRequest, IEnumerable<PrimaryKeyStringStringDateTimeDeletes>>(request, _apiBaseAddress,
                 route);
         }
@@ -307,7 +308,7 @@ namespace PantheonSync.ApiHttpClient
                 From = from,
                 To = to
             };
-            var route = ApiRouteConfiguration.GetApiRoute(SynchronizationSystemType.Pantheon, SynchronizationConceptType.PrimaryKeyStringStringIntChanges, SynchronizationActionType.Get);
+            var route = ApiRouteConfiguration.GetApiRoute(SynchronizationSystemType.PA, SynchronizationConceptType.PRIMARY_KEY_STRING_STRING_INT_CHANGES, SynchronizationActionType.GET);
             return await MakeRequest<GetPrimaryKeyModificationsRequest, IEnumerable<PrimaryKeyStringStringIntChanges>>(request, _apiBaseAddress,
                 route);
         }
@@ -320,7 +321,7 @@ namespace PantheonSync.ApiHttpClient
                 From = from,
                 To = to
             };
-            var route = ApiRouteConfiguration.GetApiRoute(SynchronizationSystemType.Pantheon, SynchronizationConceptType.PrimaryKeyStringStringIntDeletes, SynchronizationActionType.Get);
+            var route = ApiRouteConfiguration.GetApiRoute(SynchronizationSystemType.PA, SynchronizationConceptType.PRIMARY_KEY_STRING_STRING_INT_DELETES, SynchronizationActionType.GET);
             return await MakeRequest<GetPrimaryKeyModificationsRequest, IEnumerable<PrimaryKeyStringStringIntDeletes>>(request, _apiBaseAddress,
                 route);
         }
@@ -333,7 +334,7 @@ namespace PantheonSync.ApiHttpClient
                 From = from,
                 To = to
             };
-            var route = ApiRouteConfiguration.GetApiRoute(SynchronizationSystemType.Pantheon, SynchronizationConceptType.PrimaryKeyStringStringStringChanges, SynchronizationActionType.Get);
+            var route = ApiRouteConfiguration.GetApiRoute(SynchronizationSystemType.PA, SynchronizationConceptType.PRIMARY_KEY_STRING_STRING_STRING_CHANGES, SynchronizationActionType.GET);
             return await MakeRequest<GetPrimaryKeyModificationsRequest, IEnumerable<PrimaryKeyStringStringStringChanges>>(request, _apiBaseAddress,
                 route);
         }
@@ -346,7 +347,7 @@ namespace PantheonSync.ApiHttpClient
                 From = from,
                 To = to
             };
-            var route = ApiRouteConfiguration.GetApiRoute(SynchronizationSystemType.Pantheon, SynchronizationConceptType.PrimaryKeyStringStringStringDeletes, SynchronizationActionType.Get);
+            var route = ApiRouteConfiguration.GetApiRoute(SynchronizationSystemType.PA, SynchronizationConceptType.PRIMARY_KEY_STRING_STRING_STRING_DELETES, SynchronizationActionType.GET);
             return await MakeRequest<GetPrimaryKeyModificationsRequest, IEnumerable<PrimaryKeyStringStringStringDeletes>>(request, _apiBaseAddress,
                 route);
         }
@@ -359,7 +360,7 @@ namespace PantheonSync.ApiHttpClient
                 From = from,
                 To = to
             };
-            var route = ApiRouteConfiguration.GetApiRoute(SynchronizationSystemType.Pantheon, SynchronizationConceptType.PrimaryKeyStringStringStringDateTimeChanges, SynchronizationActionType.Get);
+            var route = ApiRouteConfiguration.GetApiRoute(SynchronizationSystemType.PA, SynchronizationConceptType.PRIMARY_KEY_STRING_STRING_STRING_DATETIME_CHANGES, SynchronizationActionType.GET);
             return await MakeRequest<GetPrimaryKeyModificationsRequest, IEnumerable<PrimaryKeyStringStringStringDateTimeChanges>>(request, _apiBaseAddress,
                 route);
         }
@@ -372,7 +373,7 @@ namespace PantheonSync.ApiHttpClient
                 From = from,
                 To = to
             };
-            var route = ApiRouteConfiguration.GetApiRoute(SynchronizationSystemType.Pantheon, SynchronizationConceptType.PrimaryKeyStringStringStringDateTimeDeletes, SynchronizationActionType.Get);
+            var route = ApiRouteConfiguration.GetApiRoute(SynchronizationSystemType.PA, SynchronizationConceptType.PRIMARY_KEY_STRING_STRING_STRING_DATETIME_DELETES, SynchronizationActionType.GET);
             return await MakeRequest<GetPrimaryKeyModificationsRequest, IEnumerable<PrimaryKeyStringStringStringDateTimeDeletes>>(request, _apiBaseAddress,
                 route);
         }
@@ -385,7 +386,7 @@ namespace PantheonSync.ApiHttpClient
                 From = from,
                 To = to
             };
-            var route = ApiRouteConfiguration.GetApiRoute(SynchronizationSystemType.Pantheon, SynchronizationConceptType.PrimaryKeyStringStringStringIntDateTimeChanges, SynchronizationActionType.Get);
+            var route = ApiRouteConfiguration.GetApiRoute(SynchronizationSystemType.PA, SynchronizationConceptType.PRIMARY_KEY_STRING_STRING_STRING_INT_DATETIME_CHANGES, SynchronizationActionType.GET);
             return await MakeRequest<GetPrimaryKeyModificationsRequest, IEnumerable<PrimaryKeyStringStringStringIntDateTimeChanges>>(request, _apiBaseAddress,
                 route);
         }
@@ -398,7 +399,7 @@ namespace PantheonSync.ApiHttpClient
                 From = from,
                 To = to
             };
-            var route = ApiRouteConfiguration.GetApiRoute(SynchronizationSystemType.Pantheon, SynchronizationConceptType.PrimaryKeyStringStringStringIntDateTimeDeletes, SynchronizationActionType.Get);
+            var route = ApiRouteConfiguration.GetApiRoute(SynchronizationSystemType.PA, SynchronizationConceptType.PRIMARY_KEY_STRING_STRING_STRING_INT_DATETIME_DELETES, SynchronizationActionType.GET);
             return await MakeRequest<GetPrimaryKeyModificationsRequest, IEnumerable<PrimaryKeyStringStringStringIntDateTimeDeletes>>(request, _apiBaseAddress,
                 route);
         }
@@ -411,7 +412,7 @@ namespace PantheonSync.ApiHttpClient
                 From = from,
                 To = to
             };
-            var route = ApiRouteConfiguration.GetApiRoute(SynchronizationSystemType.Pantheon, SynchronizationConceptType.PrimaryKeyStringStringStringIntIntChanges, SynchronizationActionType.Get);
+            var route = ApiRouteConfiguration.GetApiRoute(SynchronizationSystemType.PA, SynchronizationConceptType.PRIMARY_KEY_STRING_STRING_STRING_INT_INT_CHANGES, SynchronizationActionType.GET);
             return await MakeRequest<GetPrimaryKeyModificationsRequest, IEnumerable<PrimaryKeyStringStringStringIntIntChanges>>(request, _apiBaseAddress,
                 route);
         }
@@ -424,7 +425,7 @@ namespace PantheonSync.ApiHttpClient
                 From = from,
                 To = to
             };
-            var route = ApiRouteConfiguration.GetApiRoute(SynchronizationSystemType.Pantheon, SynchronizationConceptType.PrimaryKeyStringStringStringIntIntDeletes, SynchronizationActionType.Get);
+            var route = ApiRouteConfiguration.GetApiRoute(SynchronizationSystemType.PA, SynchronizationConceptType.PRIMARY_KEY_STRING_STRING_STRING_INT_INT_DELETES, SynchronizationActionType.GET);
             return await MakeRequest<GetPrimaryKeyModificationsRequest, IEnumerable<PrimaryKeyStringStringStringIntIntDeletes>>(request, _apiBaseAddress,
                 route);
         }
@@ -437,7 +438,7 @@ namespace PantheonSync.ApiHttpClient
                 From = from,
                 To = to
             };
-            var route = ApiRouteConfiguration.GetApiRoute(SynchronizationSystemType.Pantheon, SynchronizationConceptType.PrimaryKeyStringStringStringStringChanges, SynchronizationActionType.Get);
+            var route = ApiRouteConfiguration.GetApiRoute(SynchronizationSystemType.PA, SynchronizationConceptType.PRIMARY_KEY_STRING_STRING_STRING_STRING_CHANGES, SynchronizationActionType.GET);
             return await MakeRequest<GetPrimaryKeyModificationsRequest, IEnumerable<PrimaryKeyStringStringStringStringChanges>>(request, _apiBaseAddress,
                 route);
         }
@@ -450,7 +451,7 @@ namespace PantheonSync.ApiHttpClient
                 From = from,
                 To = to
             };
-            var route = ApiRouteConfiguration.GetApiRoute(SynchronizationSystemType.Pantheon, SynchronizationConceptType.PrimaryKeyStringStringStringStringDeletes, SynchronizationActionType.Get);
+            var route = ApiRouteConfiguration.GetApiRoute(SynchronizationSystemType.PA, SynchronizationConceptType.PRIMARY_KEY_STRING_STRING_STRING_STRING_DELETES, SynchronizationActionType.GET);
             return await MakeRequest<GetPrimaryKeyModificationsRequest, IEnumerable<PrimaryKeyStringStringStringStringDeletes>>(request, _apiBaseAddress,
                 route);
         }
@@ -463,7 +464,7 @@ namespace PantheonSync.ApiHttpClient
                 From = from,
                 To = to
             };
-            var route = ApiRouteConfiguration.GetApiRoute(SynchronizationSystemType.Pantheon, SynchronizationConceptType.PrimaryKeyInt5xChanges, SynchronizationActionType.Get);
+            var route = ApiRouteConfiguration.GetApiRoute(SynchronizationSystemType.PA, SynchronizationConceptType.PRIMARY_KEY_INT5x_CHANGES, SynchronizationActionType.GET);
             return await MakeRequest<GetPrimaryKeyModificationsRequest, IEnumerable<PrimaryKeyInt5xChanges>>(request, _apiBaseAddress,
                 route);
         }
@@ -476,7 +477,7 @@ namespace PantheonSync.ApiHttpClient
                 From = from,
                 To = to
             };
-            var route = ApiRouteConfiguration.GetApiRoute(SynchronizationSystemType.Pantheon, SynchronizationConceptType.PrimaryKeyInt5xDeletes, SynchronizationActionType.Get);
+            var route = ApiRouteConfiguration.GetApiRoute(SynchronizationSystemType.PA, SynchronizationConceptType.PRIMARY_KEY_INT5x_DELETES, SynchronizationActionType.GET);
             return await MakeRequest<GetPrimaryKeyModificationsRequest, IEnumerable<PrimaryKeyInt5xDeletes>>(request, _apiBaseAddress,
                 route);
         }
@@ -501,7 +502,7 @@ namespace PantheonSync.ApiHttpClient
                 Skip = skip,
                 Take = take
             };
-            var route = ApiRouteConfiguration.GetApiRoute(SynchronizationSystemType.Pantheon, SynchronizationConceptType.Data, SynchronizationActionType.Get);
+            var route = ApiRouteConfiguration.GetApiRoute(SynchronizationSystemType.PA, SynchronizationConceptType.DATA, SynchronizationActionType.GET);
             // Only the first table of the returned DataSet is used. A response with no tables
             // throws at Tables[0] instead of returning an empty table.
             var result = await MakeRequest<GetDataRequest, DataSet>(request, _apiBaseAddress,
@@ -521,7 +522,7 @@ namespace PantheonSync.ApiHttpClient
                 SelectColumnNames = ColumnNamesToSkip
             };
 
-            var route = ApiRouteConfiguration.GetApiRoute(SynchronizationSystemType.Pantheon, SynchronizationConceptType.Data, SynchronizationActionType.Get);
+            var route = ApiRouteConfiguration.GetApiRoute(SynchronizationSystemType.PA, SynchronizationConceptType.DATA, SynchronizationActionType.GET);
             var result = await MakeRequest<GetDataRequest, DataSet>(request, _apiBaseAddress,
                 route, "json", "xml");
             return result.Tables[0];
@@ -557,7 +558,7 @@ namespace PantheonSync.ApiHttpClient
                 SelectColumnNames = selectColumnNames,
                 PrimaryKeyValues = primaryKeyValues
             };
-            var route = ApiRouteConfiguration.GetApiRoute(SynchronizationSystemType.Pantheon, SynchronizationConceptType.DataByPrimaryKey, SynchronizationActionType.Get);
+            var route = ApiRouteConfiguration.GetApiRoute(SynchronizationSystemType.PA, SynchronizationConceptType.DATA_BY_PRIMARY_KEY, SynchronizationActionType.GET);
             var result = await MakeRequest<GetDataByPrimaryKeyRequest, DataSet>(request, _apiBaseAddress,
                 route, "json", "xml");
             return result.Tables[0];
@@ -578,7 +579,7 @@ namespace PantheonSync.ApiHttpClient
                 DeviceId = _deviceId,
                 DisableTriggerChecks = disableTriggerChecks
             };
-            var route = ApiRouteConfiguration.GetApiRoute(SynchronizationSystemType.Pantheon, SynchronizationConceptType.DataRowInsert, SynchronizationActionType.Post);
+            var route = ApiRouteConfiguration.GetApiRoute(SynchronizationSystemType.PA, SynchronizationConceptType.INSERT, SynchronizationActionType.TRANSFER);
             // Post calls pass the format arguments as "xml", "json". The data reads pass them as
             // "json", "xml". MakeRequest decides what the pair means, so keep each pair as it is
             // for its route.
@@ -663,7 +664,7 @@ namespace PantheonSync.ApiHttpClient
                 TableName = tableName,
                 DisableTriggerChecks = disableTriggerChecks
             };
-            var route = ApiRouteConfiguration.GetApiRoute(SynchronizationSystemType.Pantheon, SynchronizationConceptType.DataRowUpdate, SynchronizationActionType.Post);
+            var route = ApiRouteConfiguration.GetApiRoute(SynchronizationSystemType.PA, SynchronizationConceptType.UPDATE, SynchronizationActionType.TRANSFER);
             var result = await MakeRequest<UpdateRequestContract, PantheonProcessingResponse>(request, _apiBaseAddress,
                 route, "xml", "json");
             // The response is dereferenced directly, so a null response throws
@@ -712,7 +713,7 @@ namespace PantheonSync.ApiHttpClient
             System.IO.File.WriteAllText(@"R:\JSONresult2.json", tempLogs);
 
 
-            var route = ApiRouteConfiguration.GetApiRoute(SynchronizationSystemType.Pantheon, SynchronizationConceptType.DataRowByAnqidUpdate, SynchronizationActionType.Post);
+            var route = ApiRouteConfiguration.GetApiRoute(SynchronizationSystemType.PA, SynchronizationConceptType.UPDATE_BY_ANQID, SynchronizationActionType.TRANSFER);
             var result = await MakeRequest<UpdateRequestContract, PantheonProcessingResponse>(request, _apiBaseAddress,
                 route, "xml", "json");
             return result.NumberOfRowsAffected;
@@ -746,7 +747,7 @@ namespace PantheonSync.ApiHttpClient
                 PrimaryKeyDefinition = definition,
                 From = from
             };
-            var route = ApiRouteConfiguration.GetApiRoute(SynchronizationSystemType.Pantheon, SynchronizationConceptType.PrimaryKeyValuesUpdate, SynchronizationActionType.Post); 
+            var route = ApiRouteConfiguration.GetApiRoute(SynchronizationSystemType.PA, SynchronizationConceptType.UPDATE_PRIMARY_KEYS, SynchronizationActionType.TRANSFER); 
             var result = await MakeRequest<UpdatePrimaryKeysRequestContract, PantheonProcessingResponse>(request, _apiBaseAddress,
                 route, "xml", "json");
             return result.NumberOfRowsAffected;
@@ -781,7 +782,7 @@ namespace PantheonSync.ApiHttpClient
                 From = from
             };
             
-            var route = ApiRouteConfiguration.GetApiRoute(SynchronizationSystemType.Pantheon, SynchronizationConceptType.PrimaryKeyValuesByAnqidUpdate, SynchronizationActionType.Post); 
+            var route = ApiRouteConfiguration.GetApiRoute(SynchronizationSystemType.PA, SynchronizationConceptType.UPDATE_PRIMARY_KEYS_BY_ANQID, SynchronizationActionType.TRANSFER); 
             var result = await MakeRequest<UpdatePrimaryKeysRequestContract, PantheonProcessingResponse>(request, _apiBaseAddress,
                 route, "xml", "json");
             return result.NumberOfRowsAffected;
@@ -797,7 +798,7 @@ namespace PantheonSync.ApiHttpClient
                 TableName = tableName,
                 PrimaryKeyValues = primaryKeyValues
             };
-            var route = ApiRouteConfiguration.GetApiRoute(SynchronizationSystemType.Pantheon, SynchronizationConceptType.DataRowDelete, SynchronizationActionType.Post);
+            var route = ApiRouteConfiguration.GetApiRoute(SynchronizationSystemType.PA, SynchronizationConceptType.DELETE, SynchronizationActionType.TRANSFER);
             var result = await MakeRequest<DeleteRequest, PantheonProcessingResponse>(request, _apiBaseAddress,
                 route);
             // A null response is reported as 0 rows affected, so a caller cannot tell it apart
@@ -821,7 +822,7 @@ namespace PantheonSync.ApiHttpClient
                 SelectColumnNames = columnNames,
                 AnQIds = anQIds
             };
-            var route = ApiRouteConfiguration.GetApiRoute(SynchronizationSystemType.Pantheon, SynchronizationConceptType.DataByAnqids, SynchronizationActionType.Get);
+            var route = ApiRouteConfiguration.GetApiRoute(SynchronizationSystemType.PA, SynchronizationConceptType.DATA_BY_ANQIDS, SynchronizationActionType.GET);
             var result = await MakeRequest<GetDataByAnQIdsRequest, DataSet>(request, _apiBaseAddress,
                 route, "json", "xml");
             return result.Tables[0];
@@ -850,7 +851,7 @@ namespace PantheonSync.ApiHttpClient
                 SelectQueryData = selectQueryData
  
             };
-            var route = ApiRouteConfiguration.GetApiRoute(SynchronizationSystemType.Pantheon, SynchronizationConceptType.Data, SynchronizationActionType.Get);
+            var route = ApiRouteConfiguration.GetApiRoute(SynchronizationSystemType.PA, SynchronizationConceptType.DATA, SynchronizationActionType.GET);
             var result = await MakeRequest<GetDataRequest, DataSet>(request, _apiBaseAddress,
                 route, "json", "xml");
             return result.Tables[0];

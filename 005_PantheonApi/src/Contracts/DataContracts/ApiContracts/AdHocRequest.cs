@@ -1,0 +1,15 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using PantheonSync.Common.Enumerations;
+
+namespace PantheonApi.Contracts.DataContracts.ApiContracts
+{
+    /// <summary>
+    /// Asks for the rows of one document type.
+    /// </summary>
+    public class AdHocRequest
+    {
+        public string acDocType { get; set; }
+    }
+}

@@ -1,0 +1,17 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using PantheonSync.Common.Enumerations;
+
+namespace PantheonApi.Contracts.DataContracts.ApiContracts
+{
+    /// <summary>
+    /// A document's rows, one DataSet table for each of the comma-separated table names.
+    /// </summary>
+    public class DocumentKeyRequest
+    {
+        public int DeviceId { get; set; }
+        public string TableNames { get; set; }
+        public DataSet DataSet { get; set; }
+    }
+}

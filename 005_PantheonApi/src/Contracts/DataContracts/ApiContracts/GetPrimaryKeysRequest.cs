@@ -1,0 +1,21 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using PantheonSync.Common.Enumerations;
+
+namespace PantheonApi.Contracts.DataContracts.ApiContracts
+{
+    /// <summary>
+    /// Asks for the key values of a table's rows changed within a time window.
+    /// </summary>
+    public class GetPrimaryKeysRequest
+    {
+        public string TableName { get; set; }
+        public string IdentityColumnName { get; set; }
+        public string DateCompareColumnName { get; set; }
+        public PrimaryKeyDefinitionData PrimaryKeyDefinition { get; set; }
+        public DateTimeOffset From { get; set; }
+        public DateTimeOffset To { get; set; }
+        public string LocalDocType { get; set; }
+    }
+}

@@ -1,0 +1,15 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using PantheonSync.Common.Enumerations;
+
+namespace PantheonApi.Contracts.DataContracts.ApiContracts
+{
+    /// <summary>
+    /// Asks for the row filters of a till.
+    /// </summary>
+    public class GetTableFiltersRequest
+    {
+        public int DeviceId { get; set; }
+    }
+}

@@ -1,0 +1,15 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using PantheonSync.Common.Enumerations;
+
+namespace PantheonApi.Contracts.DataContracts.ApiContracts
+{
+    /// <summary>
+    /// The answer of the central API to a write.
+    /// </summary>
+    public class PantheonProcessingResponse
+    {
+        public int NumberOfRowsAffected { get; set; }
+    }
+}

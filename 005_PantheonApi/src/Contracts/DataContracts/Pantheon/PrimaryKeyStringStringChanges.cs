@@ -1,0 +1,15 @@
+using System;
+
+namespace PantheonApi.Contracts.DataContracts.Pantheon
+{
+    /// <summary>
+    /// One key change of a table with a StringString primary key: the old key values and the new ones.
+    /// </summary>
+    public class PrimaryKeyStringStringChanges
+    {
+        public string OldKey1 { get; set; }
+        public string OldKey2 { get; set; }
+        public string NewKey1 { get; set; }
+        public string NewKey2 { get; set; }
+    }
+}

@@ -1,0 +1,14 @@
+using System;
+
+namespace PantheonApi.Contracts.DataContracts.Pantheon
+{
+    /// <summary>
+    /// The key of one deleted row of a table with a StringStringString primary key.
+    /// </summary>
+    public class PrimaryKeyStringStringStringDeletes
+    {
+        public string Key1 { get; set; }
+        public string Key2 { get; set; }
+        public string Key3 { get; set; }
+    }
+}

@@ -1,0 +1,21 @@
+using System;
+
+namespace PantheonApi.Contracts.DataContracts.Pantheon
+{
+    /// <summary>
+    /// One key change of a table with a StringStringStringIntInt primary key: the old key values and the new ones.
+    /// </summary>
+    public class PrimaryKeyStringStringStringIntIntChanges
+    {
+        public string OldKey1 { get; set; }
+        public string OldKey2 { get; set; }
+        public string OldKey3 { get; set; }
+        public int OldKey4 { get; set; }
+        public int OldKey5 { get; set; }
+        public string NewKey1 { get; set; }
+        public string NewKey2 { get; set; }
+        public string NewKey3 { get; set; }
+        public int NewKey4 { get; set; }
+        public int NewKey5 { get; set; }
+    }
+}
