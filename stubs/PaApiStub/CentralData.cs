@@ -46,8 +46,8 @@ namespace PaApiStub
         public async Task<object> GetTablesConfiguration(int? scheduleId)
         {
             var sql = "SELECT acTableName, anOrdinalCode, acPrerequisites, acTransferColumns, acPrimaryKeyDefinition, acSyncDirection" +
-                      " FROM tPA_SyncTableConfig WHERE @p0 IS NULL OR anScheduleId = @p0 ORDER BY anOrdinalCode";
-            var rows = await QueryAsync(sql, (object)scheduleId ?? DBNull.Value);
+                      " FROM tPA_SyncTableConfig" + (scheduleId == null ? "" : " WHERE anScheduleId = @p0") + " ORDER BY anOrdinalCode";
+            var rows = await QueryAsync(sql, scheduleId);
             return new TablesSyncConfiguration
             {
                 TablesConfiguration = rows.Rows.Cast<DataRow>().Select(row => new TableSyncConfiguration
