@@ -18,7 +18,7 @@ using System.Reflection;
 using System.ServiceProcess;
 using System.Threading.Tasks;
 using System.Timers;
-using Microsoft.Practices.Unity;
+using Unity;
 
 namespace PantheonSync.PaSynchronizationService
 {

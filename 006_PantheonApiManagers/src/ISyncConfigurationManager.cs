@@ -1,0 +1,9 @@
+namespace PantheonApi.Managers
+{
+    /// <summary>
+    /// Manages the synchronization configuration. Registered with the container; no member is called yet.
+    /// </summary>
+    public interface ISyncConfigurationManager
+    {
+    }
+}
