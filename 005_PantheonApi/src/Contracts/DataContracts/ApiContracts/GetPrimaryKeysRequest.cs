@@ -1,7 +1,4 @@
 using System;
-using System.Collections.Generic;
-using System.Data;
-using PantheonSync.Common.Enumerations;
 
 namespace PantheonApi.Contracts.DataContracts.ApiContracts
 {

@@ -1,8 +1,3 @@
-using System;
-using System.Collections.Generic;
-using System.Data;
-using PantheonSync.Common.Enumerations;
-
 namespace PantheonApi.Contracts.DataContracts.ApiContracts
 {
     /// <summary>

@@ -1,9 +1,7 @@
-using System;
-
 namespace PantheonApi.Contracts.DataContracts.Pantheon
 {
     /// <summary>
-    /// One key change of a table with a Int5x primary key: the old key values and the new ones.
+    /// One key change of a table with an Int5x primary key: the old key values and the new ones.
     /// </summary>
     public class PrimaryKeyInt5xChanges
     {

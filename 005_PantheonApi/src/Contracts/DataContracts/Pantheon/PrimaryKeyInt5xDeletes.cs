@@ -1,9 +1,7 @@
-using System;
-
 namespace PantheonApi.Contracts.DataContracts.Pantheon
 {
     /// <summary>
-    /// The key of one deleted row of a table with a Int5x primary key.
+    /// The key of one deleted row of a table with an Int5x primary key.
     /// </summary>
     public class PrimaryKeyInt5xDeletes
     {

@@ -1,9 +1,7 @@
-using System;
-
 namespace PantheonApi.Contracts.DataContracts.Pantheon
 {
     /// <summary>
-    /// One key change of a table with a Int primary key: the old key values and the new ones.
+    /// One key change of a table with an Int primary key: the old key values and the new ones.
     /// </summary>
     public class PrimaryKeyIntChanges
     {

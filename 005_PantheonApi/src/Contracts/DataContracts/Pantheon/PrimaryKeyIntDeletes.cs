@@ -1,9 +1,7 @@
-using System;
-
 namespace PantheonApi.Contracts.DataContracts.Pantheon
 {
     /// <summary>
-    /// The key of one deleted row of a table with a Int primary key.
+    /// The key of one deleted row of a table with an Int primary key.
     /// </summary>
     public class PrimaryKeyIntDeletes
     {

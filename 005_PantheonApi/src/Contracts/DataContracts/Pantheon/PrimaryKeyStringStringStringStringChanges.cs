@@ -1,5 +1,3 @@
-using System;
-
 namespace PantheonApi.Contracts.DataContracts.Pantheon
 {
     /// <summary>
