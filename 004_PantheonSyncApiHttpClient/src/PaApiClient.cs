@@ -19,7 +19,7 @@ namespace PantheonSync.ApiHttpClient
     /// <summary>
     /// Client for the remote sync API. Every call builds a request contract, resolves a route and
     /// sends it through MakeRequest from the base class. Most routes come from
-    /// ApiRouteConfiguration under the Pantheon system type. A few use literal routes, so changing
+    /// ApiRouteConfiguration under the PA system type. A few use literal routes, so changing
     /// the route table does not move those calls.
     /// </summary>
     public class PaApiClient : ApiClientBase, IPantheonRemoteDataRepository, IPantheonDataRepository
