@@ -323,7 +323,7 @@ namespace PaApiStub
 
         private Task<DataTable> QueryAsync(string sql, params object[] values)
         {
-            return QueryAsync(sql, values.Select((v, i) => new KeyValuePair<string, object>("@p" + i, v)).ToDictionary(p => p.Key, p => p.Value));
+            return QueryAsync(sql, values.Select((v, i) => new { Name = "@p" + i, Value = v }).ToDictionary(p => p.Name, p => p.Value));
         }
 
         private async Task<DataTable> QueryAsync(string sql, IDictionary<string, object> parameters)

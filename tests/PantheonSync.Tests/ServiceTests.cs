@@ -37,7 +37,7 @@ namespace PantheonSync.Tests
             Assert.Equal(1L, Central("SELECT COUNT(*) FROM tHE_Move WHERE acKey = 'L-1'"));
 
             Local("UPDATE tHE_Stock SET anStock = 99");
-            Central($"INSERT INTO tHE_SetItem (acIdent, acClassif, adTimeChg) VALUES ('I4', 'FOOD', LOCALTIMESTAMP)");
+            Central("INSERT INTO tHE_SetItem (acIdent, acClassif, adTimeChg) VALUES ('I4', 'FOOD', LOCALTIMESTAMP)");
             await Pass();
 
             Assert.Equal(1L, Local("SELECT COUNT(*) FROM tHE_SetItem WHERE acIdent = 'I4'"));
