@@ -90,10 +90,14 @@ namespace PaApiStub
         }
 
         /// <summary>
-        /// A page of the rows in the window; with a select query, only the rows it selects.
+        /// A page of the rows in the window; with a select query, only the rows it selects;
+        /// without a version column, every row of the table.
         /// </summary>
         public async Task<object> GetData(GetDataRequest request)
         {
+            if (string.IsNullOrEmpty(request.VersionColumnName))
+                return InDataSet(await QueryAsync($"SELECT {string.Join(", ", request.SelectColumnNames)} FROM {request.TableName}"));
+
             if (request.SelectQueryData == null)
             {
                 return InDataSet(await _repository.GetDataAsync(request.TableName, request.SelectColumnNames, request.OrderByColumnName,

@@ -62,6 +62,14 @@ namespace PantheonSync.Tests
         }
 
         [Fact]
+        public async Task GetTable_ReturnsEveryRowWithJustTheAskedColumns()
+        {
+            var subjects = await _client.GetTableAsync("tHE_SetSubj", new[] { "acSubject", "acName" });
+            Assert.Equal(new[] { "acSubject", "acName" }, subjects.Columns.Cast<DataColumn>().Select(c => c.ColumnName), StringComparer.OrdinalIgnoreCase);
+            Assert.Equal(new[] { "W1", "W2" }, subjects.Rows.Cast<DataRow>().Select(r => (string)r["acSubject"]).OrderBy(s => s));
+        }
+
+        [Fact]
         public async Task Writes_ChangeTheCentralRowsAndKeyChangesAndDeletesCanBeReadBack()
         {
             var from = DateTime.Now.AddMinutes(-1);
