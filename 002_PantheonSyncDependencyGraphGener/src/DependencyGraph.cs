@@ -7,6 +7,7 @@ using System.Data;
 using System.Data.SqlClient;
 using System.Linq;
 using System.Text;
+using System.Text.RegularExpressions;
 
 namespace PantheonSync.DependencyGraphGenerator
 {
@@ -81,10 +82,10 @@ namespace PantheonSync.DependencyGraphGenerator
                 prerequisites = tableConfiguration.Prerequisites;
             }
             // Line breaks are stripped before splitting so a prerequisite list spread over several
-            // lines joins into one comma list. Entries are not trimmed, so "tPA_Client,
-            // tSA_Client" yields " tSA_Client" with a leading space, which fails the lookup below.
-            // Empty entries from ",," or a trailing comma are dropped.
-            var parents = prerequisites.Replace(Environment.NewLine, "").Replace("\r", "").Replace("\n", "").Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
+            // lines joins into one comma list. Entries are trimmed, so "tPA_Client, tSA_Client"
+            // names tSA_Client. Empty entries from ",," or a trailing comma are dropped.
+            var parents = prerequisites.Replace(Environment.NewLine, "").Replace("\r", "").Replace("\n", "").Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries)
+                .Select(parent => parent.Trim()).ToArray();
 
             // The duplicate check runs before anything is added, so a rejected key leaves the
             // graph unchanged.
@@ -285,13 +286,11 @@ namespace PantheonSync.DependencyGraphGenerator
                         FilteredDependencyPairs.Add(dependencyPair);
                     }
 
-                    // Each chain step adds "key -> " and removes it again after recursion, so
-                    // sibling branches start from the same prefix. Replace removes every copy of
-                    // that text, not just the last one. It also matches when one table name ends
-                    // with another, for example "X_A -> " inside "B_X_A -> ".
+                    // Each chain step adds "key -> " and cuts just that text off the end again
+                    // after recursion, so sibling branches start from the same prefix.
                     dependencyChainBuilder.Append(parentKey + " -> ");
                     _loadNodeDependencies(parentKey, rootKey, dependencyChainBuilder);                    
-                    dependencyChainBuilder.Replace(parentKey + " -> ", "");
+                    dependencyChainBuilder.Length -= (parentKey + " -> ").Length;
                 }
             }
             else
@@ -422,6 +421,8 @@ namespace PantheonSync.DependencyGraphGenerator
 
                 var preSelectQueryBuilder = new StringBuilder();
                 var queryExistsBuilder = new StringBuilder();
+                var referenceJoinStart = 0;
+                var referenceJoinLength = 0;
                 var fromClauseBuilder = new StringBuilder()
                     .Append("FROM " + tableName + " " + tableAlias);
                 var whereClauseBuilder = new StringBuilder();
@@ -445,9 +446,8 @@ namespace PantheonSync.DependencyGraphGenerator
                     // Create column value filters 
                     foreach (var columnValueFilterData in node.Data.ColumnValueFilters)
                     {                        
-                        // Only column filters for the requested docType are used here. The
-                        // ancestor path in _AddParentFilteredQuery applies every column filter
-                        // regardless of docType.
+                        // Only column filters for the requested docType are used here, as on
+                        // the ancestor path in _AddParentFilteredQuery.
                         if (columnValueFilterData.DocType == docType)  // only add filter clauses if the filter type matches the document type parameter
                         {
                             if (!columnValueFilters.ContainsKey(columnValueFilterData.SourceColumnName))
@@ -455,16 +455,16 @@ namespace PantheonSync.DependencyGraphGenerator
                                 columnValueFilters.Add(columnValueFilterData.SourceColumnName, new List<string>());
                             }
                             // When the filter value is "accriteria", matched case-insensitively,
-                            // the Criteria text is placed verbatim inside IN (...). Any other
-                            // value is quoted as a literal.
+                            // the values of the Criteria list are bound as parameters inside
+                            // IN (...). Any other value is bound as one parameter.
                             if(columnValueFilterData.Value.ToString().ToLower() == "accriteria")
                             {
-                                columnValueFilters[columnValueFilterData.SourceColumnName].Add(tableAlias + "." + columnValueFilterData.SourceColumnName + " in (" + columnValueFilterData.Criteria + ")");
+                                columnValueFilters[columnValueFilterData.SourceColumnName].Add(tableAlias + "." + columnValueFilterData.SourceColumnName + " in (" + _AddFilterParameters(_CriteriaValues(columnValueFilterData.Criteria), ref parameterCounter, parameters, selectQueryData.SqlParameters) + ")");
                             }
                             else
                             {
-                                columnValueFilters[columnValueFilterData.SourceColumnName].Add(string.Format("{0}.{1} = '{2}'",
-                                tableAlias, columnValueFilterData.SourceColumnName, columnValueFilterData.Value));
+                                columnValueFilters[columnValueFilterData.SourceColumnName].Add(string.Format("{0}.{1} = {2}",
+                                tableAlias, columnValueFilterData.SourceColumnName, _AddFilterParameters(new[] { columnValueFilterData.Value }, ref parameterCounter, parameters, selectQueryData.SqlParameters)));
                             }
                         }
                     }
@@ -540,10 +540,9 @@ namespace PantheonSync.DependencyGraphGenerator
                         }
 
                         // The IF EXISTS wrapper produces T-SQL shaped like this: IF EXISTS(unions)
-                        // BEGIN SELECT ... FROM ... JOIN (unions) END ELSE SELECT ... FROM base.
-                        // The ELSE branch uses the from clause captured before the join was
-                        // appended, so it is the unfiltered select. The where clause is appended
-                        // at the very end and attaches only to the ELSE statement.
+                        // BEGIN SELECT ... FROM ... JOIN (unions) WHERE ... END ELSE SELECT ...
+                        // FROM ... WHERE .... The ELSE branch is the select without this join: its
+                        // from clause and the where clause are added once both are complete.
                         preSelectQueryBuilder
                             .AppendLine("IF EXISTS(")
                             .AppendLine(string.Join(" UNION ALL ", referenceTableFiltersUnions))
@@ -552,10 +551,10 @@ namespace PantheonSync.DependencyGraphGenerator
                         queryExistsBuilder
                             .AppendLine("END")
                             .AppendLine("ELSE")
-                            .AppendLine(selectQueryBuilder.ToString())
-                            .AppendLine(fromClauseBuilder.ToString());
+                            .AppendLine(selectQueryBuilder.ToString());
                         // The same union text is reused as a derived table joined on every primary
                         // key column, so base rows are limited to the keys the union returns.
+                        referenceJoinStart = fromClauseBuilder.Length;
                         fromClauseBuilder.AppendLine().Append("JOIN (");
                         fromClauseBuilder.AppendLine(string.Join(" UNION ALL ", referenceTableFiltersUnions));
 
@@ -568,6 +567,7 @@ namespace PantheonSync.DependencyGraphGenerator
 
                             fromClauseBuilder.AppendLine().Append(") " + referencedTableAlias + " ON " + string.Join(" AND ", primaryKeyJoinClauses));
                         }
+                        referenceJoinLength = fromClauseBuilder.Length - referenceJoinStart;
                     }
 
                     if (columnValueFilters.Any())
@@ -578,7 +578,7 @@ namespace PantheonSync.DependencyGraphGenerator
                         }
                         // Values for the same column are joined with OR and different columns are
                         // joined with AND. For example, col1 values x and y plus col2 value z give
-                        // ((t1.col1 = 'x' OR t1.col1 = 'y') AND (t1.col2 = 'z')).
+                        // ((t1.col1 = @p1 OR t1.col1 = @p2) AND (t1.col2 = @p3)).
                         whereClauseBuilder.Append(whereClauseOperator).Append("((")
                             .Append(string.Join(") AND (", columnValueFilterClauses)).Append("))");
                         whereClauseOperator = " AND ";
@@ -602,14 +602,21 @@ namespace PantheonSync.DependencyGraphGenerator
                     foreach (var childKey in node.GetParentKeys())
                     {
                         _AddParentFilteredQuery(ref tableAliasCounter, ref parameterCounter, ref referencedTableAliasCounter,
-                            ref parameters, ref whereClauseOperator, nodeKey, childKey, foreignKeyTableAliases,
+                            ref parameters, selectQueryData.SqlParameters, ref whereClauseOperator, nodeKey, childKey, foreignKeyTableAliases,
                             fromClauseBuilder, whereClauseBuilder, docType);
                     }
                 }
 
+                // Both branches of an IF EXISTS take the where clause. The ELSE branch keeps every
+                // join but the reference filter's, as the where clause may name the ancestors' aliases.
+                if (queryExistsBuilder.Length > 0)
+                {
+                    queryExistsBuilder.AppendLine(fromClauseBuilder.ToString().Remove(referenceJoinStart, referenceJoinLength)).Append(whereClauseBuilder);
+                }
+
                 // Each node key is added once. A second call on the same graph throws because the
                 // keys already exist.
-                SelectQueries.Add(nodeKey, $"{preSelectQueryBuilder}\n{selectQueryBuilder}\n{fromClauseBuilder}\n{queryExistsBuilder}\n{whereClauseBuilder}");
+                SelectQueries.Add(nodeKey, $"{preSelectQueryBuilder}\n{selectQueryBuilder}\n{fromClauseBuilder}\n{whereClauseBuilder}\n{queryExistsBuilder}");
                 selectQueryData.FromClause = fromClauseBuilder.ToString();
                 selectQueryData.WhereClause = whereClauseBuilder.ToString();
                 FilteredSelectQueryParameters.Add(nodeKey, parameters);
@@ -625,6 +632,7 @@ namespace PantheonSync.DependencyGraphGenerator
         /// <param name="tableAliasCounter">A running counter to alias tables properly and prevent duplication.</param>
         /// <param name="parameterCounter">A running counter used to create parameter keys.</param>
         /// <param name="parameters">Dynamic parameter object used to hold Dapper SQL execution parameters.</param>
+        /// <param name="sqlParameters">The same parameters as sent to the API.</param>
         /// <param name="whereClauseOperator">An operator to use when joining where clauses for criteria/filters.</param>
         /// <param name="childKey">Node key for the child node.</param>
         /// <param name="nodeKey">Node key for the parent node.</param>
@@ -632,7 +640,7 @@ namespace PantheonSync.DependencyGraphGenerator
         /// <param name="fromClauseBuilder">From clause builder object to add joins on to.</param>
         /// <param name="whereClauseBuilder">Where clause builder object.</param>
         private void _AddParentFilteredQuery(ref int tableAliasCounter, ref int parameterCounter, ref int referencedTableAliasCounter,
-            ref DynamicParameters parameters, ref string whereClauseOperator, string childKey,
+            ref DynamicParameters parameters, List<SqlParameter> sqlParameters, ref string whereClauseOperator, string childKey,
             string nodeKey, IEnumerable<string> foreignKeyTableAliases, StringBuilder fromClauseBuilder,
             StringBuilder whereClauseBuilder, string docType)
         {
@@ -684,16 +692,23 @@ namespace PantheonSync.DependencyGraphGenerator
 
                     if (node.Data.IsFiltered)
                     {
-                        // Add column value constraints
-                        foreach (var columnValueFilter in node.Data.ColumnValueFilters)
+                        // Add column value constraints of the requested docType, bound as on the base table
+                        foreach (var columnValueFilter in node.Data.ColumnValueFilters.Where(filter => filter.DocType == docType))
                         {
                             if (!columnValueFilters.ContainsKey(columnValueFilter.SourceColumnName))
                             {
                                 columnValueFilters.Add(columnValueFilter.SourceColumnName, new List<string>());
                             }
 
-                            columnValueFilters[columnValueFilter.SourceColumnName].Add(string.Format("{0}.{1} = '{2}'",
-                                tableAlias, columnValueFilter.SourceColumnName, columnValueFilter.Value));
+                            if (columnValueFilter.Value.ToLower() == "accriteria")
+                            {
+                                columnValueFilters[columnValueFilter.SourceColumnName].Add(tableAlias + "." + columnValueFilter.SourceColumnName + " in (" + _AddFilterParameters(_CriteriaValues(columnValueFilter.Criteria), ref parameterCounter, parameters, sqlParameters) + ")");
+                            }
+                            else
+                            {
+                                columnValueFilters[columnValueFilter.SourceColumnName].Add(string.Format("{0}.{1} = {2}",
+                                    tableAlias, columnValueFilter.SourceColumnName, _AddFilterParameters(new[] { columnValueFilter.Value }, ref parameterCounter, parameters, sqlParameters)));
+                            }
                         }
 
                         if (columnValueFilters.Any())
@@ -795,9 +810,37 @@ namespace PantheonSync.DependencyGraphGenerator
             foreach (var key in node.GetParentKeys())
             {
                 _AddParentFilteredQuery(ref tableAliasCounter, ref parameterCounter, ref referencedTableAliasCounter,
-                    ref parameters, ref whereClauseOperator, nodeKey, key, tableAliases,
+                    ref parameters, sqlParameters, ref whereClauseOperator, nodeKey, key, tableAliases,
                     fromClauseBuilder, whereClauseBuilder, docType);
             }
+        }
+
+        /// <summary>
+        /// Binds each filter value to the next parameter, for Dapper and for the API.
+        /// </summary>
+        /// <returns>The parameter names, joined by commas.</returns>
+        private static string _AddFilterParameters(IEnumerable<string> values, ref int parameterCounter,
+            DynamicParameters parameters, List<SqlParameter> sqlParameters)
+        {
+            var names = new List<string>();
+            foreach (var value in values)
+            {
+                var name = $"@p{parameterCounter++}";
+                parameters.Add(name, value);
+                sqlParameters.Add(new SqlParameter(name, SqlDbType.NVarChar, value.Length) { Value = value });
+                names.Add(name);
+            }
+            return string.Join(",", names);
+        }
+
+        /// <summary>
+        /// The values of a criteria list such as 'I1','I2': quoted values without their quotes
+        /// (a doubled quote stands for one), others as written.
+        /// </summary>
+        private static IEnumerable<string> _CriteriaValues(string criteria)
+        {
+            return Regex.Matches(criteria ?? "", @"'((?:[^']|'')*)'|[^,\s]+").Cast<Match>()
+                .Select(match => match.Groups[1].Success ? match.Groups[1].Value.Replace("''", "'") : match.Value);
         }
     }
 }

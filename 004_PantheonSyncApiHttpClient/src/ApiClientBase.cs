@@ -70,20 +70,29 @@ namespace PantheonSync.ApiHttpClient
 
                 HttpResponseMessage response = null;
 
-                response = await apiClient.GetAsync(requestRoute);
-
-                if (response.IsSuccessStatusCode)
+                using (response = await apiClient.GetAsync(requestRoute))
                 {
-                    JsonTextReader reader = new JsonTextReader(new StreamReader(await response.Content.ReadAsStreamAsync()));
-                    JsonSerializer serializer = new JsonSerializer();
+                    if (response.IsSuccessStatusCode)
+                    {
+                        // An XML answer goes through the formatters, as in MakeRequest.
+                        if (responseFormat == "xml")
+                        {
+                            return await response.Content.ReadAsAsync<TResponse>();
+                        }
 
-                    try
-                    {
-                        return serializer.Deserialize<TResponse>(reader);
-                    }
-                    catch (Exception ex)
-                    {
-                        throw ex;
+                        using (JsonTextReader reader = new JsonTextReader(new StreamReader(await response.Content.ReadAsStreamAsync())))
+                        {
+                            JsonSerializer serializer = new JsonSerializer();
+
+                            try
+                            {
+                                return serializer.Deserialize<TResponse>(reader);
+                            }
+                            catch (Exception ex)
+                            {
+                                throw ex;
+                            }
+                        }
                     }
                 }
 

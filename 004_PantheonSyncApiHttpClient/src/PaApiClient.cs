@@ -576,7 +576,7 @@ namespace PantheonSync.ApiHttpClient
             {
                 TableName = tableName,
                 Data = dataSet,
-                DeviceId = _deviceId,
+                DeviceId = deviceId,
                 DisableTriggerChecks = disableTriggerChecks
             };
             var route = ApiRouteConfiguration.GetApiRoute(SynchronizationSystemType.PA, SynchronizationConceptType.INSERT, SynchronizationActionType.TRANSFER);
@@ -589,9 +589,7 @@ namespace PantheonSync.ApiHttpClient
         }
 
         /// <summary>
-        /// Sends the same request shape as InsertAsync to a literal route. It also writes JSON of
-        /// the table and of the request to fixed file paths before sending. Those writes throw if
-        /// the path is unavailable, and then no request is sent.
+        /// Sends the same request shape as InsertAsync to a literal route.
         /// </summary>
         public async Task<int> InsertAsyncAdHoc(int deviceId, string tableName, DataTable data, bool disableTriggerChecks)
         {
@@ -602,15 +600,10 @@ namespace PantheonSync.ApiHttpClient
             {
                 TableName = tableName,
                 Data = dataSet,
-                DeviceId = _deviceId,
+                DeviceId = deviceId,
                 DisableTriggerChecks = disableTriggerChecks
             };
 
-            var tempLogs = Newtonsoft.Json.JsonConvert.SerializeObject(data);
-            System.IO.File.WriteAllText(@"R:\MoveCashData.json", tempLogs);
-
-            tempLogs = Newtonsoft.Json.JsonConvert.SerializeObject(request);
-            System.IO.File.WriteAllText(@"R:\JSONresult2.json", tempLogs);
             var route = "api/pa/Data/InsertAdHoc";
             var result = await MakeRequest<InsertRequest, PantheonProcessingResponse>(request, _apiBaseAddress,
                 route, "xml", "json");
@@ -673,9 +666,7 @@ namespace PantheonSync.ApiHttpClient
         }
 
         /// <summary>
-        /// Same request as UpdateAsync on the route keyed by anqid. It writes JSON of the table and
-        /// of the request to fixed file paths first, and a failed write stops the call before the
-        /// request goes out.
+        /// Same request as UpdateAsync on the route keyed by anqid.
         /// </summary>
         public async Task<int> UpdateByAnqidAsync(int deviceId, string tableName, PrimaryKeyDefinitionData primaryKeyDefinition, DataTable data, bool disableTriggerChecks)
         {
@@ -702,15 +693,6 @@ namespace PantheonSync.ApiHttpClient
                 TableName = tableName,
                 DisableTriggerChecks = disableTriggerChecks
             };
-
-            var tempLogs = JsonConvert.SerializeObject(data);
-            System.IO.File.WriteAllText(@"R:\MoveCashDataTable.json", tempLogs);
-
-             tempLogs = JsonConvert.SerializeObject(data);
-            System.IO.File.WriteAllText(@"R:\MoveCashDataSet.json", tempLogs);
-
-            tempLogs = Newtonsoft.Json.JsonConvert.SerializeObject(request);
-            System.IO.File.WriteAllText(@"R:\JSONresult2.json", tempLogs);
 
 
             var route = ApiRouteConfiguration.GetApiRoute(SynchronizationSystemType.PA, SynchronizationConceptType.UPDATE_BY_ANQID, SynchronizationActionType.TRANSFER);

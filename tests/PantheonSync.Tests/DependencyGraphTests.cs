@@ -49,21 +49,29 @@ namespace PantheonSync.Tests
         {
             var graph = await _generator.Generate("15.1", null);
 
+            // Filter values are bound as parameters: only the till's document type's, the criteria
+            // list value by value.
             var items = graph.SelectQueries["tHE_SetItem"];
-            Assert.Contains("t1.acClassif = 'FOOD'", items);
-            Assert.DoesNotContain("'TOOLS'", items);
-            Assert.Contains("t1.acIdent in ('I1','I2')", items);
+            Assert.Contains("((t1.acClassif = @p1) AND (t1.acIdent in (@p2,@p3)))", items);
+            Assert.Equal(new object[] { "3000", "FOOD", "I1", "I2" }, graph.SelectQueriesData["tHE_SetItem"].SqlParameters.Select(p => p.Value));
 
+            // Both branches of the reference filter's IF EXISTS keep the column filter.
             var subjects = graph.SelectQueries["tHE_SetSubj"];
             Assert.StartsWith("IF EXISTS(", subjects);
             Assert.Contains("SELECT S.acSubject FROM tHE_SetSubj S JOIN tPA_SetDocType R ON S.acSubject = R.acIssuer WHERE acDocType = @docType", subjects);
             Assert.Contains(") ref1 ON t1.acSubject = ref1.acSubject", subjects);
+            var branches = subjects.Split(new[] { "ELSE" }, StringSplitOptions.None);
+            Assert.All(branches, branch => Assert.Contains("WHERE ((t1.acName = @p1))", branch));
+            Assert.DoesNotContain("ref1", branches[1]);
+            Assert.DoesNotContain("O'Hara", subjects);
 
+            // Ancestors' filters follow the same rules.
             var stock = graph.SelectQueriesData["tHE_Stock"];
             Assert.Contains("JOIN tHE_SetItem t2 ON t1.acIdent = t2.acIdent", stock.FromClause);
             Assert.Contains("JOIN tHE_SetSubj t3 ON t1.acWarehouse = t3.acSubject", stock.FromClause);
             Assert.Contains("acWarehouse = (select acIssuer from tPA_SetDocType where acDocType = @docType)", stock.WhereClause);
-            Assert.Equal("3000", stock.SqlParameters.Single(p => p.ParameterName == "@docType").Value);
+            Assert.Contains("t2.acIdent in (@p2,@p3)", stock.WhereClause);
+            Assert.Equal(new object[] { "3000", "FOOD", "I1", "I2", "O'Hara's" }, stock.SqlParameters.Select(p => p.Value));
         }
 
         [Fact]
@@ -123,7 +131,8 @@ namespace PantheonSync.Tests
                     {
                         new ColumnValueFilterData { SourceTableName = "tHE_SetItem", SourceColumnName = "acClassif", Value = "FOOD", DocType = "3000" },
                         new ColumnValueFilterData { SourceTableName = "tHE_SetItem", SourceColumnName = "acClassif", Value = "TOOLS", DocType = "3100" },
-                        new ColumnValueFilterData { SourceTableName = "tHE_SetItem", SourceColumnName = "acIdent", Value = "acCriteria", Criteria = "'I1','I2'", DocType = "3000" }
+                        new ColumnValueFilterData { SourceTableName = "tHE_SetItem", SourceColumnName = "acIdent", Value = "acCriteria", Criteria = "'I1','I2'", DocType = "3000" },
+                        new ColumnValueFilterData { SourceTableName = "tHE_SetSubj", SourceColumnName = "acName", Value = "O'Hara's", DocType = "3000" }
                     },
                     ReferencedTableFilters = new List<ReferencedTableFilterData>
                     {

@@ -78,6 +78,9 @@ namespace PantheonSync.Tests
             item.Columns.Add("acName", typeof(string));
             item.Rows.Add("I9", "Salt");
             Assert.Equal(1, await _client.InsertAsync(1, "tHE_SetItem", item, false));
+            var adHocItem = item.Clone();
+            adHocItem.Rows.Add("I8", "Pepper");
+            Assert.Equal(1, await _client.InsertAsyncAdHoc(1, "tHE_SetItem", adHocItem, false));
 
             var key = new PrimaryKeyDefinitionData
             {
@@ -98,6 +101,8 @@ namespace PantheonSync.Tests
             byAnQId.Rows.Add(Central("SELECT anQId FROM tHE_SetItem WHERE acIdent = 'I9'"), "FOOD");
             Assert.Equal(1, await _client.UpdateByAnqidAsync(1, "tHE_SetItem", key, byAnQId, false));
             Assert.Equal("FOOD", Central("SELECT acClassif FROM tHE_SetItem WHERE acIdent = 'I9'"));
+            // The writes leave no copy of their data behind on a fixed drive.
+            Assert.False(File.Exists(@"R:\JSONresult2.json"));
 
             var keyChange = new DataTable();
             keyChange.Columns.Add("acIdent", typeof(string));
