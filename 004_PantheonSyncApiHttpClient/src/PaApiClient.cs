@@ -4,7 +4,6 @@ using System.Data;
 using System.Linq;
 using System.Net.Http;
 using System.Threading.Tasks;
-using Newtonsoft.Json;
 using PantheonApi.Common;
 using PantheonApi.Contracts;
 using PantheonApi.Contracts.DataContracts;
@@ -693,7 +692,6 @@ namespace PantheonSync.ApiHttpClient
                 TableName = tableName,
                 DisableTriggerChecks = disableTriggerChecks
             };
-
 
             var route = ApiRouteConfiguration.GetApiRoute(SynchronizationSystemType.PA, SynchronizationConceptType.UPDATE_BY_ANQID, SynchronizationActionType.TRANSFER);
             var result = await MakeRequest<UpdateRequestContract, PantheonProcessingResponse>(request, _apiBaseAddress,
