@@ -12,7 +12,7 @@ prepare_database pa_central central keep
 dotnet build PantheonSync.slnx -v q -nologo
 
 stub_dir=stubs/PaApiStub/bin/Debug/net48
-service_dir=003_PantheonSync/bin/Debug/net48
+service_dir=PantheonSync.PaSynchronizationService/bin/Debug/net48
 (cd "$stub_dir" && exec setsid mono PaApiStub.exe) &
 stub=$!
 (cd "$service_dir" && exec setsid mono-service --debug -l:"$PWD/PaSynchronizationService.lock" PaSynchronizationService.exe) &

@@ -31,7 +31,7 @@ prepare_database() {
     else
         su postgres -c "psql -qc \"CREATE DATABASE $name OWNER pantheon\""
     fi
-    local files=(stubs/sql/local.sql 005_PantheonApi/sql/SyncTables.sql)
+    local files=(stubs/sql/local.sql PantheonApi/sql/SyncTables.sql)
     [ "$kind" = central ] && files=(stubs/sql/local.sql stubs/sql/central.sql)
     for f in "${files[@]}"; do
         PGPASSWORD=pantheon PGOPTIONS="-c client_min_messages=warning" psql -q -v ON_ERROR_STOP=1 -h 127.0.0.1 -U pantheon -d "$name" -f "$f" >/dev/null
