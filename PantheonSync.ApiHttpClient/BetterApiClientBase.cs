@@ -34,7 +34,7 @@ namespace PantheonSync.ApiHttpClient
             {
 
                 // set access credential
-                byte[] by = System.Text.Encoding.UTF8.GetBytes(_API_USERNAME + ":" + _API_PASSWORD);
+                byte[] byteArray = System.Text.Encoding.UTF8.GetBytes(_API_USERNAME + ":" + _API_PASSWORD);
 
                 // Setup client defaults
                 apiClient.BaseAddress = new Uri(apiBaseAddress);
@@ -62,7 +62,7 @@ namespace PantheonSync.ApiHttpClient
 
                 // Basic credentials are "user:password" in UTF-8, then Base64, sent with every
                 // request from this client.
-                apiClient.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Basic", System.Convert.ToBase64String(by));
+                apiClient.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Basic", System.Convert.ToBase64String(byteArray));
                 // Set Request Format
                 HttpResponseMessage response = null;
                 if (requestFormat == "xml")

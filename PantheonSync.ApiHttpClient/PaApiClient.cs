@@ -513,12 +513,12 @@ namespace PantheonSync.ApiHttpClient
         /// Only the table name and the column list are set. The window, the paging and the ordering
         /// keep their default values in the request.
         /// </summary>
-        public async Task<DataTable> GetTableAsync(string tableName, IEnumerable<string> ColumnNamesToSkip)
+        public async Task<DataTable> GetTableAsync(string tableName, IEnumerable<string> selectColumnNames)
         {
             var request = new GetDataRequest
             {
                 TableName = tableName,
-                SelectColumnNames = ColumnNamesToSkip
+                SelectColumnNames = selectColumnNames
             };
 
             var route = ApiRouteConfiguration.GetApiRoute(SynchronizationSystemType.PA, SynchronizationConceptType.DATA, SynchronizationActionType.GET);

@@ -311,7 +311,7 @@ namespace PantheonSync.DependencyGraphGenerator
                 }
 
                 // This only rebinds the local parameter. The caller's builder is unchanged, so the
-                // state that matters is kept by the Append and Replace pair in the caller.
+                // state that matters is kept by the Append and Length pair in the caller.
                 dependencyChainBuilder = new StringBuilder();
             }
         }
@@ -471,13 +471,13 @@ namespace PantheonSync.DependencyGraphGenerator
 
                     // Create dictionary of refenced filters, grouped by the referenced table name
                     var groupedReferenceTableFilters = new Dictionary<string, List<ReferencedTableFilterData>>();
-                    foreach (var referenceTableFilters1 in node.Data.ReferenceTableFilters)
+                    foreach (var referenceTableFilter in node.Data.ReferenceTableFilters)
                     {
-                        if (!groupedReferenceTableFilters.ContainsKey(referenceTableFilters1.ReferencedTableName))
+                        if (!groupedReferenceTableFilters.ContainsKey(referenceTableFilter.ReferencedTableName))
                         {
-                            groupedReferenceTableFilters.Add(referenceTableFilters1.ReferencedTableName, new List<ReferencedTableFilterData>());
+                            groupedReferenceTableFilters.Add(referenceTableFilter.ReferencedTableName, new List<ReferencedTableFilterData>());
                         }
-                        groupedReferenceTableFilters[referenceTableFilters1.ReferencedTableName].Add(referenceTableFilters1);
+                        groupedReferenceTableFilters[referenceTableFilter.ReferencedTableName].Add(referenceTableFilter);
                     }
 
                     // Add reference table filters (this will get appended to the generated select statement)
@@ -594,15 +594,13 @@ namespace PantheonSync.DependencyGraphGenerator
                     whereClauseOperator = " AND ";
                 }
 
-                // The loop variable named childKey holds a parent key. It is passed in the nodeKey
-                // slot, which the callee treats as the child, while nodeKey lands in the childKey
-                // slot, which the callee treats as the parent.
+                // Each parent goes in the callee's nodeKey slot, with this node as its child.
                 if (node.Data.HasFilteredAncestors)
                 {
-                    foreach (var childKey in node.GetParentKeys())
+                    foreach (var parentKey in node.GetParentKeys())
                     {
                         _AddParentFilteredQuery(ref tableAliasCounter, ref parameterCounter, ref referencedTableAliasCounter,
-                            ref parameters, selectQueryData.SqlParameters, ref whereClauseOperator, nodeKey, childKey, foreignKeyTableAliases,
+                            ref parameters, selectQueryData.SqlParameters, ref whereClauseOperator, nodeKey, parentKey, foreignKeyTableAliases,
                             fromClauseBuilder, whereClauseBuilder, docType);
                     }
                 }
@@ -723,13 +721,13 @@ namespace PantheonSync.DependencyGraphGenerator
                         }
 
                         // Add reference table filters and create join resultset on the identified source IDs
-                        foreach (var referenceTableFilters1 in node.Data.ReferenceTableFilters)
+                        foreach (var referenceTableFilter in node.Data.ReferenceTableFilters)
                         {
-                            if (!referenceTableFilters.ContainsKey(referenceTableFilters1.ReferencedTableName))
+                            if (!referenceTableFilters.ContainsKey(referenceTableFilter.ReferencedTableName))
                             {
-                                referenceTableFilters.Add(referenceTableFilters1.ReferencedTableName, new List<ReferencedTableFilterData>());
+                                referenceTableFilters.Add(referenceTableFilter.ReferencedTableName, new List<ReferencedTableFilterData>());
                             }
-                            referenceTableFilters[referenceTableFilters1.ReferencedTableName].Add(referenceTableFilters1);
+                            referenceTableFilters[referenceTableFilter.ReferencedTableName].Add(referenceTableFilter);
                         }
 
                         if (referenceTableFilters.Any())

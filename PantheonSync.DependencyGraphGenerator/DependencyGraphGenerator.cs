@@ -40,18 +40,18 @@ namespace PantheonSync.DependencyGraphGenerator
         {
             InitializeFileStorage();
 
-            TablesSyncConfiguration tableConfiguration = await _remoteDataRepository.GetTablesConfigurationAsync();
-            TableFilters f = await _remoteDataRepository.GetTableFiltersAsync();
+            TablesSyncConfiguration tablesConfiguration = await _remoteDataRepository.GetTablesConfigurationAsync();
+            TableFilters tableFilters = await _remoteDataRepository.GetTableFiltersAsync();
 
             DependencyGraph dependencyGraph = new DependencyGraph();
             // Tables are added in ascending OrdinalCode order, so node insertion order follows
             // that code.
-            foreach (TableSyncConfiguration c in tableConfiguration.TablesConfiguration.OrderBy(c => c.OrdinalCode).ToList())
+            foreach (TableSyncConfiguration tableConfiguration in tablesConfiguration.TablesConfiguration.OrderBy(c => c.OrdinalCode).ToList())
             {
-                dependencyGraph.AddNodeData(c.TableName, c);
+                dependencyGraph.AddNodeData(tableConfiguration.TableName, tableConfiguration);
             }
             //Initialize filters
-            dependencyGraph.InitializeFilters(f.ColumnValueFilters, f.ReferencedTableFilters);
+            dependencyGraph.InitializeFilters(tableFilters.ColumnValueFilters, tableFilters.ReferencedTableFilters);
 
             //Set HasFilteredAncestor property for all the tables
             dependencyGraph.SetHasFilteredAncestorStatuses();
@@ -170,9 +170,9 @@ namespace PantheonSync.DependencyGraphGenerator
         private IEnumerable<ForeignKeyData> LoadDbSchemaFromFile(string filePath)
         {
             string jsonString = string.Empty;
-            using (StreamReader r = new StreamReader(filePath))
+            using (StreamReader reader = new StreamReader(filePath))
             {
-                jsonString = r.ReadToEnd();
+                jsonString = reader.ReadToEnd();
             }
             // Returns null if the file holds the JSON literal null, and AddRange would then throw.
             return JsonConvert.DeserializeObject<IEnumerable<ForeignKeyData>>(jsonString);

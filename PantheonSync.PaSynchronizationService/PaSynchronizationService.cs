@@ -138,8 +138,8 @@ namespace PantheonSync.PaSynchronizationService
                 if (!isCashierRegistered)
                 {
                     SyncHelper.Log("Info", "Start cashier registration", "All");
-                    var appVersion2 = GetAssemblyVersion();
-                    var syncRegistrationResult = await _synchronizationManager.RegisterCashier(appVersion2);
+                    var appVersion = GetAssemblyVersion();
+                    var syncRegistrationResult = await _synchronizationManager.RegisterCashier(appVersion);
                     // A non-blank result is an error message; registration is retried on every
                     // pass until it comes back blank.
                     if (!string.IsNullOrWhiteSpace(syncRegistrationResult))

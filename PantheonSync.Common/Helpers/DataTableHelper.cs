@@ -21,25 +21,25 @@ namespace PantheonSync.Common.Helpers
             // The temporary name lets the byte column sit beside the string column until every row
             // converts; it must not already exist in the table.
             var newColumnName = "ttCName_" + columnName;
-            var prkCharColumn = new DataColumn(newColumnName, typeof(byte[]));
+            var newColumn = new DataColumn(newColumnName, typeof(byte[]));
             try
             {
-                table.Columns.Add(prkCharColumn);
+                table.Columns.Add(newColumn);
 
                 foreach (DataRow dataRow in table.Rows)
                     dataRow[newColumnName] = Convert.FromBase64String(dataRow[columnName].ToString());
 
                 // Removing the original before renaming avoids a duplicate column name.
                 table.Columns.Remove(columnName);
-                prkCharColumn.ColumnName = columnName;
+                newColumn.ColumnName = columnName;
             }
             catch (Exception)
             {
                 // A null cell becomes an empty string and converts to an empty array, but
                 // malformed Base64 throws FormatException here. The half-filled temporary
                 // column is taken out again, so a later call can add it anew.
-                if (prkCharColumn.Table == table)
-                    table.Columns.Remove(prkCharColumn);
+                if (newColumn.Table == table)
+                    table.Columns.Remove(newColumn);
                 return false;
             }
 
