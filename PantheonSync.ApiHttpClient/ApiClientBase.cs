@@ -68,9 +68,7 @@ namespace PantheonSync.ApiHttpClient
 
                 apiClient.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Basic", Convert.ToBase64String(byteArray));
 
-                HttpResponseMessage response = null;
-
-                using (response = await apiClient.GetAsync(requestRoute))
+                using (HttpResponseMessage response = await apiClient.GetAsync(requestRoute))
                 {
                     if (response.IsSuccessStatusCode)
                     {

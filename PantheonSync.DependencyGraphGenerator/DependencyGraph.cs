@@ -457,7 +457,7 @@ namespace PantheonSync.DependencyGraphGenerator
                             // When the filter value is "accriteria", matched case-insensitively,
                             // the values of the Criteria list are bound as parameters inside
                             // IN (...). Any other value is bound as one parameter.
-                            if(columnValueFilterData.Value.ToString().ToLower() == "accriteria")
+                            if(columnValueFilterData.Value.ToLower() == "accriteria")
                             {
                                 columnValueFilters[columnValueFilterData.SourceColumnName].Add(tableAlias + "." + columnValueFilterData.SourceColumnName + " in (" + _AddFilterParameters(_CriteriaValues(columnValueFilterData.Criteria), ref parameterCounter, parameters, selectQueryData.SqlParameters) + ")");
                             }

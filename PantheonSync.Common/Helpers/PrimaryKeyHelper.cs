@@ -12,7 +12,6 @@ namespace PantheonSync.Common.Helpers
             // Fetch the types of all primary key columns and store them sorted in a list
             var primaryKeyDataTypes = primaryKeyData
                 .Select(d => d.type.ToLower())
-                .ToList()
                 .OrderBy(d => d)
                 .ToList();
 
@@ -41,11 +40,10 @@ namespace PantheonSync.Common.Helpers
             var primaryKeyType = string.Join("_", primaryKeySqlType);
 
             // Convert the type string to equalevant enum
-            var parsedKeyType = new PrimaryKeyType();
             // Types other than char, varchar, int and datetime are dropped, so an enum name must
             // exist for each count combination; an empty list gives an empty string, which fails
             // parsing.
-            if (!Enum.TryParse(primaryKeyType, out parsedKeyType))
+            if (!Enum.TryParse(primaryKeyType, out PrimaryKeyType parsedKeyType))
                 throw new ArgumentException($"PrimaryKeyHelper.GetPrimaryKeyType: Unsupported primary key type");
 
             return parsedKeyType;

@@ -33,7 +33,7 @@ namespace PantheonSync.Common.Helpers
             if (SqlTypeToTypeMap.ContainsKey(type))
                 return SqlTypeToTypeMap[type];
 
-            throw new ArgumentException($"_sqlDbTypeToType: Unknown SqlDbType {type.ToString()}");
+            throw new ArgumentException($"_sqlDbTypeToType: Unknown SqlDbType {type}");
         }
     }
 }
