@@ -7,6 +7,7 @@ using PantheonApi.Contracts;
 using PantheonApi.Contracts.DataContracts;
 using PantheonApi.Data.DbModels.Pantheon;
 using PantheonApi.Data.Repositories.PantheonRepositories;
+using PantheonSync.Common.Configuration;
 using PantheonSync.Common.Enumerations;
 using Xunit;
 
@@ -37,7 +38,7 @@ namespace PantheonSync.Tests
             Assert.Equal(new[] { "I2", "I3", "I4" }, window.Rows.Cast<DataRow>().Select(r => (string)r["acIdent"]));
 
             var secondPage = await _data.GetDataAsync("tHE_SetItem", columns, "acIdent", "adTimeChg",
-                new DateTime(1901, 1, 1), DateTime.Now, 2, 2);
+                DefaultSynchronizationValues.SYNCHRONIZATION_START_TIME, DateTime.Now, 2, 2);
             Assert.Equal(new[] { "I3", "I4" }, secondPage.Rows.Cast<DataRow>().Select(r => (string)r["acIdent"]));
         }
 
